@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections.Generic;
+using jalriNor.UI;
+using jalriNor.UI.Cs;
+using jalriNor.Devs;
+using jalriNor.Unity.GameObjects;
+using jalriNor.Unity.GameObjects.Components;
+using jalriNor.Unity.Picture;
+using jalriNor.Unity.Pool;
+using jalriNor;
+
+public class UIHandler:MonoBehaviour {
+
+    private static Dictionary<string, int> fn;
+
+    public void Start() {
+		// Subscribes on Start and never unsubscribes, so the manager keeps a reference to this
+		// handler.
+		UIActionHandler.Instance.onHandleAction += OnHandleAction;
+	}
+
+    public virtual bool OnHandleAction(UIAction uiAction, string actionValue, UIEvent uiEvent)
+    {
+        switch (uiEvent.name)
+        {
+            // Every event falls through to here, so all actions count as handled.
+            default:
+                return true;
+        }
+    }
+}
