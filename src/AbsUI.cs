@@ -1,7 +1,5 @@
-using System.Ulitity;
 using UnityEngine;
 using jalriNor.Cs;
-using jalriNor.Datas.Excels;
 using jalriNor.Excel;
 using jalriNor.Sounds;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using jalriNor.Cs;
-using jalriNor.Datas.Excels;
 using jalriNor.Excel;
 using jalriNor.Unity;
 using jalriNor.UI;

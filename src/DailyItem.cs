@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using jalriNor.Cs;
-using jalriNor.Datas.Excels;
 using jalriNor.Excel;
 
 /// <summary>

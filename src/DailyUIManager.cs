@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using jalriNor.Cs;
-using jalriNor.Datas.Excels;
 using jalriNor.Excel;
 
 public class DailyUIManager : AbsUI

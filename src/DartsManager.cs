@@ -314,9 +314,9 @@ public class DartsManager : MonoBehaviour
 
     public void ShootADart(Vector3 goalPos, bool isAi)
     {
-        // SaveLife mode launches the dart directly. Every other mode goes through the hand, which
-        // must exist. The aim is lowered by half the star's width.
-        if (Game.operMode == Game.OperMode.SaveLife)
+        // Throw mode has no hand and launches the dart directly. Every other mode goes through the
+        // hand, which must exist. The aim is lowered by half the star's width.
+        if (Game.operMode == Game.OperMode.Throw)
         {
             dart.GetComponent<Dart>().Fly(goalPos, true, isAi);
         }

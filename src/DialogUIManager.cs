@@ -1,6 +1,5 @@
 using UnityEngine;
 using jalriNor.Cs;
-using jalriNor.Datas.Excels;
 using jalriNor.Excel;
 using jalriNor.Unity;
 

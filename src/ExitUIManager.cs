@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using jalriNor.Cs;
-using jalriNor.Datas.Excels;
 
 public class ExitUIManager : AbsUI
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using jalriNor.Async;
-using jalriNor.Analytics;
 using jalriNor.Unity;
 using jalriNor.Unity.GameObjects;
 using Object = UnityEngine.Object;

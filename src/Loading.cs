@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using yX;
 using jalriNor.Cs;
-using yX.Unity;
 
 public class Loading : MonoBehaviour {
 	public const int GOTO_QUICK = 2;

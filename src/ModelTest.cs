@@ -1,8 +1,6 @@
 using jalriNor.Datas.Sqlites.Orm;
 using UnityEngine;
 using jalriNor.Excel;
-using jalriNor.Datas.Excels;
-using jalriNor.Datas.Sqlites.Excels;
 
 public class ModelTest:MonoBehaviour
 {

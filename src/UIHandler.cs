@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using jalriNor.UI;
-using jalriNor.UI.Cs;
 using jalriNor.Devs;
 using jalriNor.Unity.GameObjects;
-using jalriNor.Unity.GameObjects.Components;
-using jalriNor.Unity.Picture;
-using jalriNor.Unity.Pool;
 using jalriNor;
 
 public class UIHandler:MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalriNor.Datas.Excels;
 using jalriNor.Excel;
 
 /// <summary>

@@ -147,8 +147,7 @@ public class CoroutineTask
 
     public void Stop()
     {
-        // Only sets flags; the wrapper never checks them, so the coroutine carries on to its end
-        // and then reports manual = true.
+        // The wrapper ends at its next step and reports manual = true.
         stopped = true;
         running = false;
     }
@@ -166,7 +165,7 @@ public class CoroutineTask
         // Runs the nested wrapper by hand so that pausing and custom waits apply at every level.
         IEnumerator wrapper = CoroutineWrapper(coroutine);
         
-        while (wrapper.MoveNext())
+        while (!stopped && wrapper.MoveNext())
         {
             yield return wrapper.Current;
         }

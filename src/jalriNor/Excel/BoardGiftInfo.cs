@@ -1,7 +1,6 @@
 using System;
 using jalriNor.Datas.Sqlites.Orm;
 using jalriNor.Datas.Sqlites.Orm.Attributes;
-using jalriNor.Unit;
 namespace jalriNor.Excel
 {
     [Serializable]

@@ -1,4 +1,3 @@
-using Excel;
 using jalriNor.Datas.Sqlites.Orm;
 
 namespace jalriNor.Excel {

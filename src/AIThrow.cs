@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Where the AI aims.
+/// </summary>
+public static class AIThrow
+{
+    public static HitPoint Get501AiPoint(int left)
+    {
+        return new HitPoint(20, 3);
+    }
+
+    public static Vector3 GetdeviatedPoint(QuickGame game, Vector3 goal)
+    {
+        return goal;
+    }
+}

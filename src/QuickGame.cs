@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// A match against the AI, in the scene Play.
+/// </summary>
+public class QuickGame : Game
+{
+    private static GameBuilder sBuilder;
+
+    public static void SetBuilder(GameBuilder builder)
+    {
+        sBuilder = builder;
+    }
+
+    public bool IsSnookerGame()
+    {
+        return false;
+    }
+
+    public override void HitSomething(GameObject thing, GameObject dart) { }
+
+    public override bool AllowNewThrow()
+    {
+        return false;
+    }
+
+    public override void Replay() { }
+}
