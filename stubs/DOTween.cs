@@ -15,7 +15,7 @@ namespace DG.Tweening
         static DOTween()
         {
             EngineHost.LateTick += Update;
-            EngineHost.Cleared += () => { running.Clear(); defaultEaseType = Ease.OutQuad; };
+            EngineHost.Cleared += () => { foreach (Tween t in running) t.active = false; running.Clear(); defaultEaseType = Ease.OutQuad; };
         }
 
         public static Sequence Sequence() { return Add(new Sequence()); }
