@@ -1,5 +1,6 @@
 // Stand-in for the app's Android activity (the currentActivity behind AndroidJavaClass): plain, it notes the calls.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class AndroidActivity
@@ -26,9 +27,17 @@ public class AndroidActivity
     public void getTime() { UnitySendMessage("UnityHandler", "GetServerTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString()); }
     public void logEvent(string name, string values) { Debug.Log("analytics: " + name + " " + values); }
 
+    // As on the device, a message sent to Unity is queued and handled in the frame loop (here after LateUpdate), not during the call.
+    static readonly List<Action> messages = new List<Action>();
+
+    static AndroidActivity()
+    {
+        EngineHost.LateTick += () => { Action[] now = messages.ToArray(); messages.Clear(); foreach (Action m in now) m(); };
+        EngineHost.Cleared += messages.Clear;
+    }
+
     public static void UnitySendMessage(string objectName, string method, string arg)
     {
-        GameObject go = GameObject.Find(objectName);
-        if (go != null) go.SendMessage(method, arg);
+        messages.Add(() => { GameObject go = GameObject.Find(objectName); if (go != null) go.SendMessage(method, arg); });
     }
 }

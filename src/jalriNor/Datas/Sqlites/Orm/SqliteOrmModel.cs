@@ -30,6 +30,7 @@ namespace jalriNor.Datas.Sqlites.Orm
             }.ToString();
             Generator generator = NewGenerator();
             using (SqliteConnection connection = Open())
+            using (SqliteTransaction transaction = connection.BeginTransaction())
             {
                 foreach (Type type in generator.GetTypes())
                 {
@@ -42,17 +43,20 @@ namespace jalriNor.Datas.Sqlites.Orm
                         Execute(connection, "INSERT OR IGNORE INTO " + type.Name, columns, row);
                     }
                 }
+                transaction.Commit();
             }
         }
 
         /// <summary>
-        /// Saves a row, by its key.
+        /// Saves a row, by its key; the row keeps its place in the order of Query.
         /// </summary>
         public void Update(object item)
         {
+            FieldInfo[] columns = Columns(item.GetType());
             using (SqliteConnection connection = Open())
             {
-                Execute(connection, "INSERT OR REPLACE INTO " + item.GetType().Name, Columns(item.GetType()), item);
+                Execute(connection, "INSERT INTO " + item.GetType().Name, columns, item,
+                    " ON CONFLICT DO UPDATE SET " + string.Join(", ", columns.Select(f => f.Name + " = excluded." + f.Name)));
             }
         }
 
@@ -90,14 +94,14 @@ namespace jalriNor.Datas.Sqlites.Orm
             return connection;
         }
 
-        private static void Execute(SqliteConnection connection, string sql, FieldInfo[] columns, object row)
+        private static void Execute(SqliteConnection connection, string sql, FieldInfo[] columns, object row, string tail = "")
         {
             using (SqliteCommand command = connection.CreateCommand())
             {
                 if (columns != null)
                 {
                     sql += " (" + string.Join(", ", columns.Select(f => f.Name)) + ") VALUES ("
-                        + string.Join(", ", columns.Select(f => "$" + f.Name)) + ")";
+                        + string.Join(", ", columns.Select(f => "$" + f.Name)) + ")" + tail;
                     foreach (FieldInfo field in columns)
                     {
                         command.Parameters.AddWithValue("$" + field.Name, field.GetValue(row) ?? DBNull.Value);
