@@ -57,12 +57,12 @@ public class ExitUIManager : AbsUI
     }
 
     /// <summary>
-    /// Steps from the with-ad offsets toward the no-ad offsets, one step per frame. i runs from 0
-    /// to FrameCount - 1, so with 10 frames the last value set is 9/10 of the way.
+    /// Steps from the with-ad offsets toward the no-ad offsets, one step per frame. i runs from 1
+    /// to FrameCount, so the last frame sets the no-ad offsets.
     /// </summary>
     IEnumerator NoAdMove()
     {
-        for (int i = 0; i < FrameCount; ++i)
+        for (int i = 1; i <= FrameCount; ++i)
         {
             title.relativeOffset.y = titleWithAd+i*(titleNoAd-titleWithAd)/FrameCount;
             buttons.relativeOffset.y = buttonsWithAd + i * (buttonsNoAd - buttonsWithAd) / FrameCount;

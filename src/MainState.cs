@@ -17,9 +17,8 @@ public class MainState : AbsPanelState {
 
     public override void Reset(jalriNor.UI.IUIState state, params object[] messages)
     {
-        // Hides the daily element every time the main state resets; GameObject.Find returns null
-        // when it is inactive or absent, so this call would throw then.
-        GameObject.Find ("main_daily").SetActiveRecursively (false);
+        // Hides the daily element every time the main state resets; the pool finds it while inactive.
+        GameObjectPool.Instance.Find ("main_daily").SetActiveRecursively (false);
     }
 
     public override string GoName()

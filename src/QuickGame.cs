@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class QuickGame : Game
 {
+    // The quick modes, as GameBuilder's playmode.
+    public const int MODE_501 = 0;
+    public const int MODE_HIGHSCORE = 1;
+    public const int MODE_SNOOKER = 2;
+
     private static GameBuilder sBuilder;
 
     public static void SetBuilder(GameBuilder builder)

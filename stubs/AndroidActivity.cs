@@ -23,7 +23,14 @@ public class AndroidActivity
     public void purchase(int id) { Note("purchase", id); }
     // A video ad never plays.
     public void showVideo() { Note("showVideo"); }
-    public void getTime() { UnitySendMessage("UnityHandler", "GetServerTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString()); }
+    // The answer comes later, as on the device: after the frame's updates (so after the Start of a scene's listener).
+    public void getTime()
+    {
+        string time = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+        Action answer = null;
+        answer = () => { EngineHost.LateTick -= answer; if (EngineHost.Activity == this) UnitySendMessage("UnityHandler", "GetServerTime", time); };
+        EngineHost.LateTick += answer;
+    }
     public void logEvent(string name, string values) { Debug.Log("analytics: " + name + " " + values); }
 
     public static void UnitySendMessage(string objectName, string method, string arg)
