@@ -24,14 +24,7 @@ public class AndroidActivity
     public void purchase(int id) { Note("purchase", id); }
     // A video ad never plays.
     public void showVideo() { Note("showVideo"); }
-    // The answer comes later, as on the device: after the frame's updates (so after the Start of a scene's listener).
-    public void getTime()
-    {
-        string time = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
-        Action answer = null;
-        answer = () => { EngineHost.LateTick -= answer; if (EngineHost.Activity == this) UnitySendMessage("UnityHandler", "GetServerTime", time); };
-        EngineHost.LateTick += answer;
-    }
+    public void getTime() { UnitySendMessage("UnityHandler", "GetServerTime", DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString()); }
     public void logEvent(string name, string values) { Debug.Log("analytics: " + name + " " + values); }
 
     // As on the device, a message sent to Unity is queued and handled in the frame loop (here after LateUpdate), not during the call.
