@@ -1,0 +1,103 @@
+// The scene Tutorial, and the prefabs of a throw: the hand and the shop's darts.
+using System;
+using System.Collections.Generic;
+using jalriNor.UI;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void SceneTutorial()
+    {
+        GameObject main = Make("Main Camera", null, new Vector3(0, 0, -2), typeof(Camera), typeof(CameraManger));
+        main.tag = "MainCamera";
+        CameraManger cameras = main.GetComponent<CameraManger>();
+        cameras.camThrow = Make("cam_throw", null, main.transform.position, typeof(Camera)).GetComponent<Camera>();
+        cameras.camLook = Make("cam_look", null, new Vector3(0.2f, -0.2f, -1.2f), typeof(Camera)).GetComponent<Camera>();
+        cameras.camLook.fieldOfView = 40;
+        cameras.showBoardTime = cameras.backTime = 0.5f;
+        cameras.stayTime = 1;
+
+        ShadowManager shadows = Make("Projectors", null, default, typeof(ShadowManager)).GetComponent<ShadowManager>();
+        shadows.defaultShadowObject = Make("shadow_rest", shadows.gameObject, new Vector3(0, 0, -20));
+        shadows.shadowList = new List<CharacterShadow>();
+        for (int i = 0; i < 6; i++)
+        {
+            shadows.shadowList.Add(Make("shadow_" + i, shadows.gameObject, default, typeof(CharacterShadow)).GetComponent<CharacterShadow>());
+        }
+
+        // The UI, seen by its own camera, away from the board.
+        GameObject ui = Make("UI Root", null, new Vector3(10, 0, 0));
+        GameObject Widget(string name, GameObject parent, float x, float y, string text, params Type[] components)
+        {
+            GameObject go = Make(name, parent, new Vector3(x, y, 0), components);
+            go.layer = LayerMask.NameToLayer("UI");
+            if (text != null)
+            {
+                go.AddComponent<UILabel>().text = text;
+            }
+            return go;
+        }
+        GesturesManager gestures = Make("GesturesManager", null, default, typeof(GesturesManager)).GetComponent<GesturesManager>();
+        gestures.uiCamera = Widget("Camera", ui, 0, 0, null, typeof(Camera)).GetComponent<Camera>();
+        gestures.uiCamera.transform.localPosition = new Vector3(0, 0, -2);
+        gestures.starF = Make("star", null, default, typeof(Renderer));
+        gestures.sightStarObject = Make("sight_star", gestures.starF, default, typeof(Renderer), typeof(SightStar));
+        gestures.starF.transform.localScale = Vector3.one * 0.08f;
+        gestures.starF.SetActiveRecursively(false);
+
+        GameObject control = Make("GlobalControl", null, default, typeof(TutorailGame), typeof(DartsManager));
+        control.GetComponent<DartsManager>().starF = gestures.starF;
+        TutorailGame game = control.GetComponent<TutorailGame>();
+        game.gesturesManager = gestures;
+        game.cameraManager = cameras;
+        game.board = MakeBoard("BoardSell_01", null, Vector3.zero);
+        game.stepList = new List<GameObject>
+        {
+            Widget("step_0", ui, 0, 0.6f, "Touch and hold to aim"),
+            Widget("step_1", ui, 0, 0.6f, null),
+            Widget("step_2", ui, 0, 0.6f, null),
+            Widget("step_3", ui, 0, 0.6f, "Well done! How do you like to throw?"),
+        };
+        game.pnRelease = Widget("pn_release", game.stepList[1], 0, 0, "Let go to throw");
+        game.pnSlide = Widget("pn_slide", game.stepList[2], 0, 0, "Slide the dart up to throw");
+        foreach (string name in new[] { "btn_click", "btn_slide" })
+        {
+            GameObject button = Widget(name, game.stepList[3], name == "btn_click" ? -0.2f : 0.2f, -0.8f, name.Substring(4),
+                typeof(UISprite), typeof(UIEvent), typeof(BoxCollider));
+            button.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.15f, 0.01f);
+        }
+        game.btnClick = game.stepList[3].transform.FindChild("btn_click").GetComponent<UISprite>();
+        game.btnSlide = game.stepList[3].transform.FindChild("btn_slide").GetComponent<UISprite>();
+        game.pnScore = Widget("pn_score", ui, 0, 0.3f, null);
+        game.lbScore = Widget("lb_score", game.pnScore, 0, 0, "").GetComponent<UILabel>();
+        game.pnRetry = Widget("pn_retry", ui, 0, 0.3f, "Missed! Try again");
+        game.pnRetry.SetActiveRecursively(false);
+    }
+
+    /// <summary>
+    /// The hand ("hand" with Hand and its clips: throw lets the dart go) and each dart of the shop.
+    /// </summary>
+    static void PrefabsThrow()
+    {
+        GameObject root = Make("Hand");
+        GameObject hand = Make("hand", root, default, typeof(Hand), typeof(Animation));
+        GameObject box = Make("box", hand);
+        box.transform.localScale = Vector3.one / 160;
+        hand.layer = box.layer = LayerMask.NameToLayer("Hand");
+        hand.GetComponent<Hand>().box = box;
+        AnimationClip throwClip = new AnimationClip { length = 0.4f };
+        throwClip.AddEvent(new AnimationEvent { time = 0.2f, functionName = "DartOutHand" });
+        hand.animation.AddClip(new AnimationClip { length = 1 }, "idle");
+        hand.animation.AddClip(new AnimationClip { length = 0.2f }, "aim");
+        hand.animation.AddClip(throwClip, "throw");
+        EngineHost.RegisterAsset("Prefabs/Hand", root);
+
+        foreach (string id in new[] { "Dart_01", "Dart_10", "Dart_11", "Dart_12" })
+        {
+            GameObject dart = Make(id, null, default, typeof(Dart));
+            Make("center", dart);
+            Make("body", dart, default, typeof(Renderer));
+            EngineHost.RegisterAsset("Prefabs/" + id, dart);
+        }
+    }
+}
