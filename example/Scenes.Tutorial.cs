@@ -40,6 +40,7 @@ public static partial class Scenes
         GesturesManager gestures = Make("GesturesManager", null, default, typeof(GesturesManager)).GetComponent<GesturesManager>();
         gestures.uiCamera = Widget("Camera", ui, 0, 0, null, typeof(Camera)).GetComponent<Camera>();
         gestures.uiCamera.transform.localPosition = new Vector3(0, 0, -2);
+        // The sight star pulses between 0.02 and 0.99 of the star's size, the spread of a tap throw.
         gestures.starF = Make("star", null, default, typeof(Renderer));
         gestures.sightStarObject = Make("sight_star", gestures.starF, default, typeof(Renderer), typeof(SightStar));
         gestures.starF.transform.localScale = Vector3.one * 0.08f;
@@ -50,6 +51,7 @@ public static partial class Scenes
         TutorailGame game = control.GetComponent<TutorailGame>();
         game.gesturesManager = gestures;
         game.cameraManager = cameras;
+        // A board name that Game.GetHitPoint reads.
         game.board = MakeBoard("BoardSell_01", null, Vector3.zero);
         game.stepList = new List<GameObject>
         {
@@ -65,9 +67,15 @@ public static partial class Scenes
             GameObject button = Widget(name, game.stepList[3], name == "btn_click" ? -0.2f : 0.2f, -0.8f, name.Substring(4),
                 typeof(UISprite), typeof(UIEvent), typeof(BoxCollider));
             button.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.15f, 0.01f);
+            if (name == "btn_click")
+            {
+                game.btnClick = button.GetComponent<UISprite>();
+            }
+            else
+            {
+                game.btnSlide = button.GetComponent<UISprite>();
+            }
         }
-        game.btnClick = game.stepList[3].transform.FindChild("btn_click").GetComponent<UISprite>();
-        game.btnSlide = game.stepList[3].transform.FindChild("btn_slide").GetComponent<UISprite>();
         game.pnScore = Widget("pn_score", ui, 0, 0.3f, null);
         game.lbScore = Widget("lb_score", game.pnScore, 0, 0, "").GetComponent<UILabel>();
         game.pnRetry = Widget("pn_retry", ui, 0, 0.3f, "Missed! Try again");

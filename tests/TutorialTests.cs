@@ -21,7 +21,7 @@ public class TutorialTests
         return $"{to.x:F0} {to.y:F0}";
     }
 
-    static string Score() => Scenes.Active("lb_score").GetComponent<UILabel>().text;
+    static string Score() => TutorailGame.Instance.lbScore.text;
 
     [Fact]
     public void TapThrowScoresThePartAimedAtAndAMissGoesBack()
@@ -50,6 +50,10 @@ public class TutorialTests
 
         World.Input("swipe Left", "up " + Aim("Board_1_2", Dart), "wait 1");
         Assert.Null(GameObject.Find("pn_score"));
+        Assert.NotNull(GameObject.Find("pn_slide"));
+
+        World.Input("down 600 900", "drag 600 880", "swipe Up", "up 600 880", "wait 4");
+        Assert.Equal("0 point", Score());
         Assert.NotNull(GameObject.Find("pn_slide"));
 
         string at = Aim("Board_1_2", Dart);
