@@ -39,6 +39,8 @@ public abstract class Game : MonoBehaviour
 
 	public void Awake()
 	{
+		// The player's saved choice (GameContext.opermode: 1 click, 0 slide) applies as a game starts.
+		operMode = GameContext.Instance.opermode == 1 ? OperMode.SightStar : OperMode.Throw;
 		highlightMateral = Resources.Load("Materials/golfHighlight") as Material;
 		lastHighOList = new List<GameObject>();
 		lastHighMList = new List<Material>();
