@@ -21,6 +21,7 @@ public class StageUIManager : MonoBehaviour
 
     private StageGame game;
     private int result;
+    private int tipsFrame;
 
     void Awake()
     {
@@ -107,9 +108,14 @@ public class StageUIManager : MonoBehaviour
         lbHitWord.text = word;
     }
 
+    /// <summary>
+    /// The tips of one dart are shown together, so that a bust's reason stays beside the points
+    /// left.
+    /// </summary>
     public void ShowTips(string tips)
     {
-        lbTips.text = tips;
+        lbTips.text = tipsFrame == Time.frameCount && lbTips.text.Length > 0 ? lbTips.text + " " + tips : tips;
+        tipsFrame = Time.frameCount;
     }
 
     /// <summary>
