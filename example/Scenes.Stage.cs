@@ -72,8 +72,9 @@ public static partial class Scenes
         // The pause panel covers the screen, so that no throw starts under it.
         stageUi.pnPause = Widget("pn_pause", ui, 0, 0, "Paused", typeof(BoxCollider));
         stageUi.pnPause.GetComponent<BoxCollider>().size = new Vector3(2, 3, 0.01f);
-        Button("stage_continue", stageUi.pnPause, 0, 0.2f).transform.localPosition += new Vector3(0, 0, -0.1f);
-        Button("stage_menu", stageUi.pnPause, 0, -0.2f).transform.localPosition += new Vector3(0, 0, -0.1f);
+        Button("stage_continue", stageUi.pnPause, 0, 0.2f);
+        Button("stage_menu", stageUi.pnPause, 0, -0.2f);
+        stageUi.pnPause.SetActiveRecursively(false);
     }
 
     /// <summary>

@@ -32,7 +32,6 @@ public class StageUIManager : MonoBehaviour
     void Start()
     {
         SingletonScript<UIActionHandler>.Instance.onHandleAction += OnHandleAction;
-        pnPause.SetActiveRecursively(false);
     }
 
     public void OnDestroy()

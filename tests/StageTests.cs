@@ -19,13 +19,13 @@ public class StageTests
 
     /// <summary>
     /// The stage of that index (-1: StageGame's test stage) as the menu starts it, through Loading,
-    /// in click mode.
+    /// in the player's saved mode (1 click, 0 slide).
     /// </summary>
-    static void Stage(int index)
+    static void Stage(int index, int opermode = 1)
     {
         World.Start();
         Singleton<GameContext>.Instance.tutorial_over = true;
-        Singleton<GameContext>.Instance.opermode = 1;
+        Singleton<GameContext>.Instance.opermode = opermode;
         StageGame.LevelIndex = index;
         Loading.type = Loading.GOTO_Stage;
         World.Load("Loading", 3);
@@ -41,15 +41,13 @@ public class StageTests
     }
 
     [Fact]
-    public void AThrowScoresOnTheTestStageUntilItIsWonAndKeyAGoesOn()
+    public void ASlideThrowInTheSavedModeScoresOnTheTestStageUntilItIsWonAndKeyAGoesOn()
     {
-        Stage(-1);
+        Stage(-1, 0);
         for (int i = 0; i < 2; i++)
         {
             Vector3 at = Scenes.ScreenPoint(Scenes.Active("Board_50"));
-            World.Input($"down {at.x:F0} {at.y:F0}");
-            Vector3 to = at * 2 - Scenes.ScreenPoint(Scenes.Active("star"));
-            World.Input($"drag {to.x:F0} {to.y:F0}", $"up {to.x:F0} {to.y:F0}", "wait 2");
+            World.Input($"down {at.x:F0} {at.y:F0}", $"drag {at.x:F0} {at.y + 1:F0}", "swipe Up", $"up {at.x:F0} {at.y + 1:F0}", "wait 2");
             Assert.Equal("50", Label("lb_hitword"));
         }
         Assert.Equal("0LEFT,Darts: 4", Label("lb_tips"));
