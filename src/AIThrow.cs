@@ -12,6 +12,8 @@ public static class AIThrow
 
     public static Vector3 GetdeviatedPoint(QuickGame game, Vector3 goal)
     {
+        goal.x += Random.Range(-game.aiSpread, game.aiSpread);
+        goal.y += Random.Range(-game.aiSpread, game.aiSpread);
         return goal;
     }
 }
