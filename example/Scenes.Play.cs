@@ -58,23 +58,20 @@ public static partial class Scenes
         game.lbTurn = Widget("lb_turn", ui, 0, 0.7f, "").GetComponent<UILabel>();
         game.pnResult = Widget("pn_result", ui, 0, 0, null);
         game.lbResult = Widget("lb_result", game.pnResult, 0, 0.2f, "").GetComponent<UILabel>();
-        foreach (string name in new[] { "btn_replay", "btn_menu" })
+        // Replay on the result, the menu at any time.
+        foreach (GameObject button in new[] { Widget("btn_replay", game.pnResult, 0, -0.2f, "replay", typeof(UISprite), typeof(UIEvent), typeof(BoxCollider)),
+            Widget("btn_menu", ui, -0.4f, 0.9f, "menu", typeof(UISprite), typeof(UIEvent), typeof(BoxCollider)) })
         {
-            GameObject button = Widget(name, game.pnResult, name == "btn_replay" ? -0.2f : 0.2f, -0.2f, name.Substring(4),
-                typeof(UISprite), typeof(UIEvent), typeof(BoxCollider));
             button.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.15f, 0.01f);
         }
     }
 
     /// <summary>
-    /// The boards of a quick match: GetHitPoint reads the area (and on Board501_01 the multiplier)
-    /// from each part of the standard board.
+    /// The snooker board (Board501_01 and BoardHS_01 are the stage's): the standard board, whose
+    /// parts GetHitPoint reads as their areas, balls 1 to 7 among them.
     /// </summary>
     static void PrefabsPlay()
     {
-        foreach (string name in new[] { "Board501_01", "BoardHS_01", "Board_Snooker" })
-        {
-            EngineHost.RegisterAsset("Prefabs/" + name, MakeBoard(name, null, Vector3.zero));
-        }
+        EngineHost.RegisterAsset("Prefabs/Board_Snooker", MakeBoard("Board_Snooker", null, Vector3.zero));
     }
 }

@@ -81,20 +81,22 @@ public class QuickTests
         World.Input("click btn_replay");
         Assert.Equal("A: 222", Label("lb_score1"));
         Assert.Null(GameObject.Find("lb_result"));
+        World.Input("click btn_menu");
+        Assert.Equal("Loading", Application.loadedLevelName);
     }
 
     [Fact]
     public void HighScoreEndsAfterItsRounds()
     {
         QuickGame game = Play(TwoPlayers(QuickGame.MODE_HIGHSCORE, 1));
-        Turn(game, "Board_25_1", "Board_25_2", "Board_20_3");
-        Assert.Equal("A: 70", Label("lb_score1"));
+        Turn(game, "Board_50", "Board_50", "Board_25");
+        Assert.Equal("A: 125", Label("lb_score1"));
         Assert.Equal(2, Context.hs_bulls);
         Assert.Null(GameObject.Find("lb_result"));
-        Turn(game, "Board_20_1_0", "Board_19_2", "Board_18_3");
-        Assert.Equal("B: 57", Label("lb_score2"));
-        Assert.Equal("A wins", Label("lb_result"));
-        Assert.Equal(1, Context.quickplay_win);
+        Turn(game, "Board_45", "Board_40", "Board_45");
+        Assert.Equal("B: 130", Label("lb_score2"));
+        Assert.Equal("B wins", Label("lb_result"));
+        Assert.Equal(0, Context.quickplay_win);
     }
 
     [Fact]
