@@ -233,7 +233,9 @@ public class MainUi : MonoBehaviour
 
     private void StartQuick(int mode, int aiCount)
     {
-        Loading.Load(Loading.GOTO_QUICK, new GameBuilder(GameBuilder.Quick, aiCount).PlayMode(mode));
+        // 501 starts at 501 points; high score plays 7 rounds.
+        Loading.Load(Loading.GOTO_QUICK, new GameBuilder(GameBuilder.Quick, aiCount).PlayMode(mode)
+            .ExtraNumber(mode == QuickGame.MODE_501 ? 501 : 7).PlayersName("Player", aiCount > 0 ? "AI" : "Player 2"));
     }
 
     /// <summary>

@@ -100,6 +100,9 @@ public class MenuTests
         Assert.Equal(2, StageGame.LevelIndex);
         Assert.Equal("Loading", Application.loadedLevelName);
         Assert.Equal(Loading.GOTO_Stage, Loading.type);
+        EngineHost.Run(3);
+        Assert.Equal("Stage", Application.loadedLevelName);
+        Assert.Equal("Level 3", Scenes.Active("lb_level").GetComponent<UILabel>().text);
     }
 
     [Fact]
@@ -119,6 +122,9 @@ public class MenuTests
             .First(f => f.FieldType == typeof(GameBuilder)).GetValue(null);
         Assert.Equal(QuickGame.MODE_SNOOKER, builder.playmode);
         Assert.Equal(GameBuilder.Quick, builder.gametype);
+        EngineHost.Run(3);
+        Assert.Equal("Play", Application.loadedLevelName);
+        Assert.Equal("AI: 0/7", Scenes.Active("lb_score2").GetComponent<UILabel>().text);
 
         Loading.Load(Loading.GOTO_MAIN, builder);
         EngineHost.Run(3);
