@@ -9,43 +9,10 @@ public static partial class Scenes
     static void ScenePlay()
     {
         // The match opens far off and flies in to the throwing pose.
-        GameObject main = Make("Main Camera", null, new Vector3(0, 1, -4), typeof(Camera), typeof(CameraManger));
-        main.tag = "MainCamera";
-        CameraManger cameras = main.GetComponent<CameraManger>();
-        cameras.camThrow = Make("cam_throw", null, new Vector3(0, 0, -2), typeof(Camera)).GetComponent<Camera>();
-        cameras.camLook = Make("cam_look", null, new Vector3(0.2f, -0.2f, -1.2f), typeof(Camera)).GetComponent<Camera>();
-        cameras.camLook.fieldOfView = 40;
+        CameraManger cameras = Cameras(new Vector3(0, 1, -4));
         cameras.showAroundTime = 1.5f;
-        cameras.showBoardTime = cameras.backTime = 0.5f;
-        cameras.stayTime = 1;
-
-        ShadowManager shadows = Make("Projectors", null, default, typeof(ShadowManager)).GetComponent<ShadowManager>();
-        shadows.defaultShadowObject = Make("shadow_rest", shadows.gameObject, new Vector3(0, 0, -20));
-        shadows.shadowList = new List<CharacterShadow>();
-        for (int i = 0; i < 6; i++)
-        {
-            shadows.shadowList.Add(Make("shadow_" + i, shadows.gameObject, default, typeof(CharacterShadow)).GetComponent<CharacterShadow>());
-        }
-
-        // The UI, seen by its own camera, away from the board.
-        GameObject ui = Make("UI Root", null, new Vector3(10, 0, 0));
-        GameObject Widget(string name, GameObject parent, float x, float y, string text, params Type[] components)
-        {
-            GameObject go = Make(name, parent, new Vector3(x, y, 0), components);
-            go.layer = LayerMask.NameToLayer("UI");
-            if (text != null)
-            {
-                go.AddComponent<UILabel>().text = text;
-            }
-            return go;
-        }
-        GesturesManager gestures = Make("GesturesManager", null, default, typeof(GesturesManager)).GetComponent<GesturesManager>();
-        gestures.uiCamera = Widget("Camera", ui, 0, 0, null, typeof(Camera)).GetComponent<Camera>();
-        gestures.uiCamera.transform.localPosition = new Vector3(0, 0, -2);
-        gestures.starF = Make("star", null, default, typeof(Renderer));
-        gestures.starF.transform.localScale = Vector3.one * 0.08f;
-        gestures.sightStarObject = Make("sight_star", gestures.starF, default, typeof(Renderer), typeof(SightStar));
-        gestures.starF.SetActiveRecursively(false);
+        GameObject ui;
+        GesturesManager gestures = Gestures(out ui);
 
         GameObject control = Make("GlobalControl", null, default, typeof(QuickGame), typeof(DartsManager));
         control.GetComponent<DartsManager>().starF = gestures.starF;
@@ -59,11 +26,8 @@ public static partial class Scenes
         game.pnResult = Widget("pn_result", ui, 0, 0, null);
         game.lbResult = Widget("lb_result", game.pnResult, 0, 0.2f, "").GetComponent<UILabel>();
         // Replay on the result, the menu at any time.
-        foreach (GameObject button in new[] { Widget("btn_replay", game.pnResult, 0, -0.2f, "replay", typeof(UISprite), typeof(UIEvent), typeof(BoxCollider)),
-            Widget("btn_menu", ui, -0.4f, 0.9f, "menu", typeof(UISprite), typeof(UIEvent), typeof(BoxCollider)) })
-        {
-            button.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.15f, 0.01f);
-        }
+        Button("btn_replay", game.pnResult, 0, -0.2f, "replay");
+        Button("btn_menu", ui, -0.4f, 0.9f, "menu");
     }
 
     /// <summary>

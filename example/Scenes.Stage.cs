@@ -15,39 +15,8 @@ public static partial class Scenes
         main.tag = "MainCamera";
         main.GetComponent<Camera>().fieldOfView = 90;
 
-        ShadowManager shadows = Make("Projectors", null, default, typeof(ShadowManager)).GetComponent<ShadowManager>();
-        shadows.defaultShadowObject = Make("shadow_rest", shadows.gameObject, new Vector3(0, 0, -20));
-        shadows.shadowList = new List<CharacterShadow>();
-        for (int i = 0; i < 6; i++)
-        {
-            shadows.shadowList.Add(Make("shadow_" + i, shadows.gameObject, default, typeof(CharacterShadow)).GetComponent<CharacterShadow>());
-        }
-
-        // The UI, seen by its own camera, away from the board; buttons above and below the board.
-        GameObject ui = Make("UI Root", null, new Vector3(10, 0, 0));
-        GameObject Widget(string name, GameObject parent, float x, float y, string text, params Type[] components)
-        {
-            GameObject go = Make(name, parent, new Vector3(x, y, 0), components);
-            go.layer = LayerMask.NameToLayer("UI");
-            if (text != null)
-            {
-                go.AddComponent<UILabel>().text = text;
-            }
-            return go;
-        }
-        GameObject Button(string name, GameObject parent, float x, float y)
-        {
-            GameObject go = Widget(name, parent, x, y, name.Substring(6), typeof(UISprite), typeof(UIEvent), typeof(BoxCollider));
-            go.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.15f, 0.01f);
-            return go;
-        }
-        GesturesManager gestures = Make("GesturesManager", null, default, typeof(GesturesManager)).GetComponent<GesturesManager>();
-        gestures.uiCamera = Widget("Camera", ui, 0, 0, null, typeof(Camera)).GetComponent<Camera>();
-        gestures.uiCamera.transform.localPosition = new Vector3(0, 0, -2);
-        gestures.starF = Make("star", null, default, typeof(Renderer));
-        gestures.sightStarObject = Make("sight_star", gestures.starF, default, typeof(Renderer), typeof(SightStar));
-        gestures.starF.transform.localScale = Vector3.one * 0.08f;
-        gestures.starF.SetActiveRecursively(false);
+        GameObject ui;
+        GesturesManager gestures = Gestures(out ui);
 
         GameObject control = Make("GlobalControl", null, default, typeof(StageGame), typeof(DartsManager), typeof(StageUIManager));
         control.GetComponent<DartsManager>().starF = gestures.starF;
@@ -62,18 +31,18 @@ public static partial class Scenes
         stageUi.lbTargets = Widget("lb_targets", ui, 0, 0.7f, "").GetComponent<UILabel>();
         stageUi.lbBalloon = Widget("lb_balloon", ui, 0, 0.7f, "").GetComponent<UILabel>();
         stageUi.lbHitWord = Widget("lb_hitword", ui, 0, -0.6f, "").GetComponent<UILabel>();
-        Button("stage_pause", ui, 0.6f, 1.05f);
+        Button("stage_pause", ui, 0.6f, 1.05f, "pause");
         stageUi.pnResult = Widget("pn_result", ui, 0, -0.8f, null);
         stageUi.lbResult = Widget("lb_result", stageUi.pnResult, 0, 0, "").GetComponent<UILabel>();
-        stageUi.btnNext = Button("stage_next", stageUi.pnResult, -0.45f, -0.2f);
-        stageUi.btnReplay = Button("stage_replay", stageUi.pnResult, -0.15f, -0.2f);
-        Button("stage_menu", stageUi.pnResult, 0.15f, -0.2f);
-        stageUi.btnVideo = Button("stage_video", stageUi.pnResult, 0.45f, -0.2f);
+        stageUi.btnNext = Button("stage_next", stageUi.pnResult, -0.45f, -0.2f, "next");
+        stageUi.btnReplay = Button("stage_replay", stageUi.pnResult, -0.15f, -0.2f, "replay");
+        Button("stage_menu", stageUi.pnResult, 0.15f, -0.2f, "menu");
+        stageUi.btnVideo = Button("stage_video", stageUi.pnResult, 0.45f, -0.2f, "video");
         // The pause panel covers the screen, so that no throw starts under it.
         stageUi.pnPause = Widget("pn_pause", ui, 0, 0, "Paused", typeof(BoxCollider));
         stageUi.pnPause.GetComponent<BoxCollider>().size = new Vector3(2, 3, 0.01f);
-        Button("stage_continue", stageUi.pnPause, 0, 0.2f);
-        Button("stage_menu", stageUi.pnPause, 0, -0.2f);
+        Button("stage_continue", stageUi.pnPause, 0, 0.2f, "continue");
+        Button("stage_menu", stageUi.pnPause, 0, -0.2f, "menu");
         stageUi.pnPause.SetActiveRecursively(false);
     }
 

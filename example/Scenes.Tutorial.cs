@@ -8,43 +8,9 @@ public static partial class Scenes
 {
     static void SceneTutorial()
     {
-        GameObject main = Make("Main Camera", null, new Vector3(0, 0, -2), typeof(Camera), typeof(CameraManger));
-        main.tag = "MainCamera";
-        CameraManger cameras = main.GetComponent<CameraManger>();
-        cameras.camThrow = Make("cam_throw", null, main.transform.position, typeof(Camera)).GetComponent<Camera>();
-        cameras.camLook = Make("cam_look", null, new Vector3(0.2f, -0.2f, -1.2f), typeof(Camera)).GetComponent<Camera>();
-        cameras.camLook.fieldOfView = 40;
-        cameras.showBoardTime = cameras.backTime = 0.5f;
-        cameras.stayTime = 1;
-
-        ShadowManager shadows = Make("Projectors", null, default, typeof(ShadowManager)).GetComponent<ShadowManager>();
-        shadows.defaultShadowObject = Make("shadow_rest", shadows.gameObject, new Vector3(0, 0, -20));
-        shadows.shadowList = new List<CharacterShadow>();
-        for (int i = 0; i < 6; i++)
-        {
-            shadows.shadowList.Add(Make("shadow_" + i, shadows.gameObject, default, typeof(CharacterShadow)).GetComponent<CharacterShadow>());
-        }
-
-        // The UI, seen by its own camera, away from the board.
-        GameObject ui = Make("UI Root", null, new Vector3(10, 0, 0));
-        GameObject Widget(string name, GameObject parent, float x, float y, string text, params Type[] components)
-        {
-            GameObject go = Make(name, parent, new Vector3(x, y, 0), components);
-            go.layer = LayerMask.NameToLayer("UI");
-            if (text != null)
-            {
-                go.AddComponent<UILabel>().text = text;
-            }
-            return go;
-        }
-        GesturesManager gestures = Make("GesturesManager", null, default, typeof(GesturesManager)).GetComponent<GesturesManager>();
-        gestures.uiCamera = Widget("Camera", ui, 0, 0, null, typeof(Camera)).GetComponent<Camera>();
-        gestures.uiCamera.transform.localPosition = new Vector3(0, 0, -2);
-        // The sight star pulses between 0.02 and 0.99 of the star's size, the spread of a tap throw.
-        gestures.starF = Make("star", null, default, typeof(Renderer));
-        gestures.sightStarObject = Make("sight_star", gestures.starF, default, typeof(Renderer), typeof(SightStar));
-        gestures.starF.transform.localScale = Vector3.one * 0.08f;
-        gestures.starF.SetActiveRecursively(false);
+        CameraManger cameras = Cameras(new Vector3(0, 0, -2));
+        GameObject ui;
+        GesturesManager gestures = Gestures(out ui);
 
         GameObject control = Make("GlobalControl", null, default, typeof(TutorailGame), typeof(DartsManager));
         control.GetComponent<DartsManager>().starF = gestures.starF;
@@ -64,9 +30,7 @@ public static partial class Scenes
         game.pnSlide = Widget("pn_slide", game.stepList[2], 0, 0, "Slide the dart up to throw");
         foreach (string name in new[] { "btn_click", "btn_slide" })
         {
-            GameObject button = Widget(name, game.stepList[3], name == "btn_click" ? -0.2f : 0.2f, -0.8f, name.Substring(4),
-                typeof(UISprite), typeof(UIEvent), typeof(BoxCollider));
-            button.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.15f, 0.01f);
+            GameObject button = Button(name, game.stepList[3], name == "btn_click" ? -0.2f : 0.2f, -0.8f, name.Substring(4));
             if (name == "btn_click")
             {
                 game.btnClick = button.GetComponent<UISprite>();

@@ -8,10 +8,7 @@ public static partial class Scenes
 {
     static void SceneUI()
     {
-        UnityHandler handler = Make("UnityHandler").AddComponent<UnityHandler>();
-        handler.IsDontDestroy = true;
-        handler.IsDestroyGameObject = true;
-        handler.gameObject.AddComponent<DoodleListener>();
+        Handler();
 
         GameObject root = Make("UIRoot");
         // A button: UIEvent on it; a state button carries its state's key.
