@@ -8,12 +8,11 @@ public class HighlightableObject : MonoBehaviour
     public bool flashing;
     public Color flashingColorMin, flashingColorMax;
     public float flashingFreq;
-    public int reinitCount;
 
     public void FlashingOn() { flashing = true; }
     public void FlashingOff() { flashing = false; }
     public void FlashingParams(Color min, Color max, float freq) { flashingColorMin = min; flashingColorMax = max; flashingFreq = freq; }
-    public void ReinitMaterials() { reinitCount++; }
+    public void ReinitMaterials() { }
 }
 
 public class StaticOccluderController : MonoBehaviour { }

@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         /// <summary>Vertical, in degrees.</summary>
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
+        public float nearClipPlane = 0.3f;
 
         /// <summary>The first enabled camera on an active scene object tagged "MainCamera".</summary>
         public static Camera main

@@ -52,7 +52,6 @@ namespace UnityEngine
         internal static Material Named(string name) => new Material((Shader)null) { name = name };
 
         public void SetFloat(string propertyName, float value) => floats[propertyName] = value;
-        public float GetFloat(string propertyName) => floats.TryGetValue(propertyName, out var v) ? v : 0f;
 
         internal override Object Copy() => new Material(this);
     }
