@@ -7,7 +7,7 @@ namespace jalriNor.Excel {
     public partial class DartsGenerator {
         protected override void Generate() {
             Add(Dart("Dart_01", "Basic Dart", 0, true),
-                Dart("Dart_10", "Falcon", 3000, false),
+                Dart("Dart_10", "Falcon", 100, false),
                 Dart("Dart_11", "Phoenix", 5000, false),
                 Dart("Dart_12", "Dragon", 8000, false),
                 Dart("Board_01", "Classic Board", 0, true),
