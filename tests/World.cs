@@ -29,6 +29,8 @@ public static class World
         Clear(typeof(Singleton<ConfigData>), "sInstance");
         Clear(typeof(Singleton<GameContext>), "sInstance");
         Clear(typeof(AndroidManager), "sAndroidManager");
+        Clear(typeof(MainUi), "backBuilder");
+        Clear(typeof(QuickGame), "sBuilder");
         Loading.isFirstLoading = true;
         Loading.type = Loading.GOTO_MAIN;
         StageGame.LevelIndex = -1;
