@@ -14,10 +14,7 @@ public static partial class Scenes
         GameObject ui;
         GesturesManager gestures = Gestures(out ui);
 
-        GameObject control = Make("GlobalControl", null, default, typeof(QuickGame), typeof(DartsManager));
-        control.GetComponent<DartsManager>().starF = gestures.starF;
-        QuickGame game = control.GetComponent<QuickGame>();
-        game.gesturesManager = gestures;
+        QuickGame game = Control<QuickGame>(gestures);
         game.cameraManager = cameras;
         game.aiSpread = 0.06f;
         game.lbScore1 = Widget("lb_score1", ui, -0.3f, 0.8f, "").GetComponent<UILabel>();

@@ -18,13 +18,10 @@ public static partial class Scenes
         GameObject ui;
         GesturesManager gestures = Gestures(out ui);
 
-        GameObject control = Make("GlobalControl", null, default, typeof(StageGame), typeof(DartsManager), typeof(StageUIManager));
-        control.GetComponent<DartsManager>().starF = gestures.starF;
-        StageGame game = control.GetComponent<StageGame>();
-        game.gesturesManager = gestures;
+        StageGame game = Control<StageGame>(gestures, typeof(StageUIManager));
         game.stageBg = Make("stage_bg", null, new Vector3(0, 0, 1), typeof(Renderer));
 
-        StageUIManager stageUi = control.GetComponent<StageUIManager>();
+        StageUIManager stageUi = game.GetComponent<StageUIManager>();
         stageUi.lbLevel = Widget("lb_level", ui, -0.5f, 1.05f, "").GetComponent<UILabel>();
         stageUi.lbRule = Widget("lb_rule", ui, 0, 1.05f, "").GetComponent<UILabel>();
         stageUi.lbTips = Widget("lb_tips", ui, 0, 0.85f, "").GetComponent<UILabel>();

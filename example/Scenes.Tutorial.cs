@@ -12,10 +12,7 @@ public static partial class Scenes
         GameObject ui;
         GesturesManager gestures = Gestures(out ui);
 
-        GameObject control = Make("GlobalControl", null, default, typeof(TutorailGame), typeof(DartsManager));
-        control.GetComponent<DartsManager>().starF = gestures.starF;
-        TutorailGame game = control.GetComponent<TutorailGame>();
-        game.gesturesManager = gestures;
+        TutorailGame game = Control<TutorailGame>(gestures);
         game.cameraManager = cameras;
         // A board name that Game.GetHitPoint reads.
         game.board = MakeBoard("BoardSell_01", null, Vector3.zero);

@@ -139,6 +139,19 @@ public static partial class Scenes
     }
 
     /// <summary>
+    /// GlobalControl: the game T with its DartsManager (and any other components), wired to the
+    /// gestures and their star.
+    /// </summary>
+    static T Control<T>(GesturesManager gestures, params Type[] others) where T : Game
+    {
+        GameObject control = Make("GlobalControl", null, default, new[] { typeof(T), typeof(DartsManager) }.Concat(others).ToArray());
+        control.GetComponent<DartsManager>().starF = gestures.starF;
+        T game = control.GetComponent<T>();
+        game.gesturesManager = gestures;
+        return game;
+    }
+
+    /// <summary>
     /// The object that the app's messages reach, kept across scenes; the first one stays.
     /// </summary>
     static void Handler()
