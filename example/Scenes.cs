@@ -70,6 +70,10 @@ public static partial class Scenes
             camera = EngineHost.SceneObjects().Where(o => o.active && o.layer == go.layer)
                 .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null) ?? camera;
         }
+        if (camera == null)
+        {
+            throw new ArgumentException("no camera shows " + go.name + " in this scene");
+        }
         return camera.WorldToScreenPoint(go.transform.position);
     }
 

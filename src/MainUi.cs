@@ -179,6 +179,8 @@ public class MainUi : MonoBehaviour
         if (name.StartsWith("daily_day_"))
         {
             dailyUI.ClickDay(int.Parse(name.Substring(10)));
+            // Days 2 and 7 may give a dart or a board: the shop shows it owned at once.
+            RefreshAllItem(true, true);
             return true;
         }
         switch (name)

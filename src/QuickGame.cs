@@ -170,7 +170,6 @@ public class QuickGame : Game
         int pointValue=thisPoint.GetScore();
 
         dartCounter++;
-        turnPoints+=pointValue;
         HighLightBoard(thisPoint);
 
         switch(builder.playmode){
@@ -183,6 +182,8 @@ public class QuickGame : Game
                 if(current==0){
                     GameOver(side);
                 }
+            }else{
+                pointValue=0;
             }
             break;
         case MODE_HIGHSCORE:
@@ -203,6 +204,8 @@ public class QuickGame : Game
             break;
         }
 
+        // Only what the darts scored counts toward 180.
+        turnPoints+=pointValue;
         if(side==0){
             if(thisPoint.area==20 && thisPoint.mul==3){
                 Singleton<GameContext>.Instance.tirple60_hit++;

@@ -86,6 +86,19 @@ public class QuickTests
     }
 
     [Fact]
+    public void A180CountsOnlyWhatTheDartsScored()
+    {
+        QuickGame game = Play(TwoPlayers(QuickGame.MODE_501, 321));
+        Turn(game, "Board_20_3", "Board_20_3", "Board_20_3");
+        Assert.Equal(1, Context.get_180);
+        Turn(game, "", "", "");
+        // 81, 21, then a bust: 120 scored, no 180
+        Turn(game, "Board_20_3", "Board_20_3", "Board_20_3");
+        Assert.Equal("A: 21", Label("lb_score1"));
+        Assert.Equal(1, Context.get_180);
+    }
+
+    [Fact]
     public void HighScoreEndsAfterItsRounds()
     {
         QuickGame game = Play(TwoPlayers(QuickGame.MODE_HIGHSCORE, 1));
