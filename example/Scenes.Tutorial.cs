@@ -1,6 +1,7 @@
 // The scene Tutorial, and the prefabs of a throw: the hand and the shop's darts.
 using System;
 using System.Collections.Generic;
+using jalriNor.Excel;
 using jalriNor.UI;
 using UnityEngine;
 
@@ -61,12 +62,15 @@ public static partial class Scenes
         hand.animation.AddClip(throwClip, "throw");
         EngineHost.RegisterAsset("Prefabs/Hand", root);
 
-        foreach (string id in new[] { "Dart_01", "Dart_10", "Dart_11", "Dart_12" })
+        foreach (DartsShop item in new DartsGenerator().GetRows(typeof(DartsShop)))
         {
-            GameObject dart = Make(id, null, default, typeof(Dart));
-            Make("center", dart);
-            Make("body", dart, default, typeof(Renderer));
-            EngineHost.RegisterAsset("Prefabs/" + id, dart);
+            if (item.id.StartsWith("Dart"))
+            {
+                GameObject dart = Make(item.id, null, default, typeof(Dart));
+                Make("center", dart);
+                Make("body", dart, default, typeof(Renderer));
+                EngineHost.RegisterAsset("Prefabs/" + item.id, dart);
+            }
         }
     }
 }

@@ -26,8 +26,9 @@ public static partial class Scenes
             return l;
         };
 
-        // Over every state: the coins, the coin shop, the special offer, the free-coins video.
-        GameObject top = Make("toppanel", root);
+        // Over every state (TopPanal, where an achievement got shows its bar): the coins, the coin
+        // shop, the special offer, the free-coins video.
+        GameObject top = Make("TopPanal", root);
         UILabel coins = label("main_coins", top, "");
         button("main_addcoins", top, null);
         GameObject special = button("main_special", top, null);

@@ -119,7 +119,8 @@ public static partial class Scenes
 
     /// <summary>
     /// What a game scene holds beside its game: the shadows' projectors, the UI root (seen by its
-    /// own camera, away from the board), and the gestures with the star and the sight star.
+    /// own camera, away from the board) with the TopPanal of achievement bars, and the gestures
+    /// with the star and the sight star.
     /// </summary>
     static GesturesManager Gestures(out GameObject ui)
     {
@@ -131,6 +132,7 @@ public static partial class Scenes
             shadows.shadowList.Add(Make("shadow_" + i, shadows.gameObject, default, typeof(CharacterShadow)).GetComponent<CharacterShadow>());
         }
         ui = Make("UI Root", null, new Vector3(10, 0, 0));
+        Make("TopPanal", ui);
         GesturesManager gestures = Make("GesturesManager", null, default, typeof(GesturesManager)).GetComponent<GesturesManager>();
         gestures.uiCamera = Widget("Camera", ui, 0, 0, null, typeof(Camera)).GetComponent<Camera>();
         gestures.uiCamera.transform.localPosition = new Vector3(0, 0, -2);
@@ -171,6 +173,8 @@ public static partial class Scenes
         GameObject loading = Make("Loading");
         UIStretch bar = Make("bar", loading, default, typeof(UIStretch)).GetComponent<UIStretch>();
         loading.AddComponent<Loading>().bar = bar;
+        // The login streak is counted while Loading is on: an achievement it reaches shows here.
+        Make("TopPanal", loading);
         Handler();
     }
 }

@@ -64,6 +64,25 @@ public class AchvCamera : MonoBehaviour {
 		dpUI.GetComponent<UIStretch>().container = nowPage;
 		dpUI.AddComponent<AcvBar>();
 	}
+
+	/// <summary>
+	/// Each achievement whose counter has reached its goal is got once: marked complete, saved and
+	/// its bar shown in the scene where that happens. GameContext calls it as a value is set.
+	/// </summary>
+	public static void CheckAchv()
+	{
+		foreach(AchievementInfo info in Singleton<ConfigData>.Instance.GetAcvList())
+		{
+			string[] progress = Progress(info.pricemodel).Split('/');
+			if(!info.complete && progress.Length == 2 && int.Parse(progress[0]) >= int.Parse(progress[1]))
+			{
+				info.complete = true;
+				Singleton<ConfigData>.Instance.GetDataModel().Update(info);
+				ShowAchv(info);
+			}
+		}
+	}
+
 	// Use this for initialization
 	void Start () {
 		int layerObstacle = LayerMask.NameToLayer("Obstacle");
@@ -226,6 +245,12 @@ public class AchvCamera : MonoBehaviour {
 		{
 			return "GOT";
 		}
+		return Progress(name);
+	}
+
+	// Each achievement's counter and goal ("counter/goal"), read by the room and by CheckAchv.
+	public static string Progress(string name)
+	{
 		switch(name)
 		{
 		case "medal_004":return Singleton<GameContext>.Instance.continuous_log +"/7";

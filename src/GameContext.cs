@@ -2,7 +2,8 @@ using UnityEngine;
 using jalriNor.Cs;
 
 /// <summary>
-/// The player's saved state: each value is kept in PlayerPrefs as it is set.
+/// The player's saved state: each value is kept in PlayerPrefs as it is set, and an achievement
+/// whose counter reaches its goal is got then.
 /// </summary>
 public class GameContext : Singleton<GameContext>
 {
@@ -17,8 +18,9 @@ public class GameContext : Singleton<GameContext>
     public int quickplay_win { get { return Get("quickplay_win", 0); } set { Set("quickplay_win", value); } }
     public int stage_pass { get { return Get("stage_pass", 0); } set { Set("stage_pass", value); } }
     public int tirple60_hit { get { return Get("tirple60_hit", 0); } set { Set("tirple60_hit", value); } }
-    public int darts_number { get { return Get("darts_number", 0); } set { Set("darts_number", value); } }
-    public int board_number { get { return Get("board_number", 0); } set { Set("board_number", value); } }
+    // the darts and boards owned, the starting Dart_01 and Board_01 included
+    public int darts_number { get { return Get("darts_number", 1); } set { Set("darts_number", value); } }
+    public int board_number { get { return Get("board_number", 1); } set { Set("board_number", value); } }
     public int get_180 { get { return Get("get_180", 0); } set { Set("get_180", value); } }
     public string currentdart { get { return PlayerPrefs.GetString("currentdart", "Dart_01"); } set { PlayerPrefs.SetString("currentdart", value); } }
     public bool tutorial_over { get { return Get("tutorial_over", 0) == 1; } set { Set("tutorial_over", value ? 1 : 0); } }
@@ -39,5 +41,6 @@ public class GameContext : Singleton<GameContext>
     {
         PlayerPrefs.SetInt(key, value);
         PlayerPrefs.Save();
+        AchvCamera.CheckAchv();
     }
 }

@@ -1,9 +1,10 @@
 using System.Linq;
+using jalriNor.Excel;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The achievement room (AchvCamera) through the example's scene, and the bar of AchvCamera.ShowAchv.
+/// The achievement room (AchvCamera) through the example's scene, and an achievement got by play.
 /// </summary>
 public class AchievementTests
 {
@@ -62,18 +63,36 @@ public class AchievementTests
     }
 
     [Fact]
-    public void ShowAchvSlidesABarUnderTopPanalAndRemovesIt()
+    public void TheFourthDartOwnedGetsItsMedalOnceWithABarAndTheRoomShowsItGot()
     {
         World.Start();
-        World.Load("Fuck");
-        AchvCamera.ShowAchv(ConfigData.Instance.GetAcvList()[0]);
-        EngineHost.Run(1);
+        GameContext.Instance.tutorial_over = true;
+        World.Load("UI");
+        GameContext.Instance.coins = 100000;
+        AchievementInfo medal = ConfigData.Instance.GetAcvList().Single(a => a.id == "medal_005");
+        World.Input("click main_shop");
+        foreach (string dart in new[] { "Dart_02", "Dart_03" })
+        {
+            World.Input("click shop_item_" + dart, "click detail_buy", "click detail_close");
+        }
+        // 3 of 4 darts: nothing yet
+        Assert.False(medal.complete);
+        Assert.DoesNotContain(EngineHost.SceneObjects(), o => o.name.StartsWith("acv_bar_bg"));
+        World.Input("click shop_item_Dart_04", "click detail_buy", "wait 1");
+        Assert.True(medal.complete);
         GameObject bar = EngineHost.SceneObjects().Single(o => o.name.StartsWith("acv_bar_bg"));
         Assert.Equal("TopPanal", bar.transform.parent.name);
-        Assert.Equal("Stage Runner", bar.transform.FindChild("ac_bar_text").GetComponent<UILabel>().text);
+        Assert.Equal("Collector", bar.transform.FindChild("ac_bar_text").GetComponent<UILabel>().text);
         Assert.True(bar.GetComponent<UIAnchor>().relativeOffset.x > 0);
-        EngineHost.Run(3);
+        World.Input("wait 3");
+        GameContext.Instance.coins = 5;
         Assert.DoesNotContain(EngineHost.SceneObjects(), o => o.name.StartsWith("acv_bar_bg"));
         Assert.Equal(0, AcvBar.count);
+
+        World.Restart();
+        World.Load("Fuck");
+        Tap("medal_005");
+        EngineHost.Run(6);
+        Assert.EndsWith("GOT", Text("lb_detail"));
     }
 }

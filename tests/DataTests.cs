@@ -34,6 +34,7 @@ public class DataTests
     public void AnItemGotIsOwnedAndCountedAfterARestart()
     {
         World.Start();
+        World.Load("Loading");
         Assert.False(ConfigData.Instance.HasItem("Dart_10"));
         ConfigData.Instance.GotDartOrBoard("Dart_10");
         ConfigData.Instance.GotDartOrBoard("Dart_10");
@@ -45,8 +46,8 @@ public class DataTests
         Assert.True(ConfigData.Instance.HasItem("Dart_01"));
         Assert.False(ConfigData.Instance.HasItem("Dart_11"));
         Assert.False(ConfigData.Instance.HasItem("Nothing_01"));
-        Assert.Equal(1, GameContext.Instance.darts_number);
-        Assert.Equal(1, GameContext.Instance.board_number);
+        Assert.Equal(2, GameContext.Instance.darts_number);
+        Assert.Equal(2, GameContext.Instance.board_number);
         Assert.Equal(new DartsGenerator().GetRows(typeof(DartsShop)).Cast<DartsShop>().Select(d => d.id), ConfigData.Instance.GetDartShopMap().Keys);
     }
 

@@ -32,7 +32,7 @@ public class PlatformTests
         UnityHandler.Instance.PurchaseSuccess("9");
         Assert.Equal(16000, context.coins);
         Assert.True(ConfigData.Instance.HasItem("Dart_10") && ConfigData.Instance.HasItem("Dart_11"));
-        Assert.Equal(2, context.darts_number);
+        Assert.Equal(3, context.darts_number);
         Assert.Equal(0, ConfigData.Instance.GetSpecialOfferIndex());
         UnityHandler.Instance.PurchaseSuccess("8");
         Assert.Equal(21000, context.coins);

@@ -38,6 +38,7 @@ public static class World
         MainUi.GotServerTime = false;
         MainUi.IsAdShowed = false;
         StageUIManager.GotVideo = false;
+        AcvBar.count = 0;
     }
 
     static void Clear(Type type, string field)

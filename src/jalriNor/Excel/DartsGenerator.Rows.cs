@@ -7,6 +7,10 @@ namespace jalriNor.Excel {
     public partial class DartsGenerator {
         protected override void Generate() {
             Add(Dart("Dart_01", "Basic Dart", 0, true),
+                Dart("Dart_02", "Sparrow", 500, false),
+                Dart("Dart_03", "Hawk", 1000, false),
+                Dart("Dart_04", "Eagle", 2000, false),
+                Dart("Dart_05", "Raven", 3000, false),
                 Dart("Dart_10", "Falcon", 100, false),
                 Dart("Dart_11", "Phoenix", 5000, false),
                 Dart("Dart_12", "Dragon", 8000, false),
@@ -19,7 +23,7 @@ namespace jalriNor.Excel {
             Add(Day("1", "Cash", 100), Day("2", "Dart_11", 500), Day("3", "Cash", 200), Day("4", "Cash", 300),
                 Day("5", "Cash", 400), Day("6", "Cash", 500), Day("7", "Board_05", 1000));
             Add(Acv("medal_001", "Stage Runner", "Pass 20 stages"),
-                Acv("medal_002", "Sharp Shooter", "Win a stage"),
+                Acv("medal_002", "Sharp Shooter", "Win 25 quick matches"),
                 Acv("medal_003", "Bull Hunter", "Hit 100 bulls in high score"),
                 Acv("medal_004", "Regular", "Log in 7 days in a row"),
                 Acv("medal_005", "Collector", "Own 4 darts"),
