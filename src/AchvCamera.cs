@@ -229,11 +229,11 @@ public class AchvCamera : MonoBehaviour {
 					if(info != null)
 					{
 						HideText();
+						// Cancels any flight or panel slide still running, so two moves never drive
+						// the camera at once.
+						StopAllCoroutines();
+						StartCoroutine(CameraFocus(go,info));
 					}
-					// Cancels any flight or panel slide still running, so two moves never drive
-					// the camera at once.
-					StopAllCoroutines();
-					StartCoroutine(CameraFocus(go,info));
 				}
 			}
 		}

@@ -18,7 +18,7 @@ public class AcvBar : MonoBehaviour {
 	IEnumerator Fuck()
 	{
 		yield return new WaitForSeconds(0.5f*count);
-		// At one unit a second: slides in for 0.5 s, holds 1 s, slides out, then frees its slot.
+		// At one unit a second: slides in for 0.5 s, holds 1 s, slides out, then goes.
 		while(anchor.relativeOffset.x < 0.5f)
 		{
 			anchor.relativeOffset.x += Time.deltaTime;
@@ -30,8 +30,14 @@ public class AcvBar : MonoBehaviour {
 			anchor.relativeOffset.x -= Time.deltaTime;
 			yield return 1;
 		}
-		count--;
 		Destroy(gameObject);
+	}
+
+	// The slot is freed however the bar goes, with its scene too; a bar that never started took none.
+	void OnDestroy()
+	{
+		if (anchor != null)
+			count--;
 	}
 	
 	void Update ()

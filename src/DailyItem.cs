@@ -127,7 +127,7 @@ public class DailyItem : MonoBehaviour
         }
         if (index == Singleton<GameContext>.Instance.continuous_log - 1)
         {
-            if (Singleton<GameContext>.Instance.lastgotday == nowD)
+            if (Singleton<GameContext>.Instance.lastgotday == nowD && Singleton<GameContext>.Instance.lastgotyear == nowY)
             {
                 SetGot();
             }

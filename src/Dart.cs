@@ -314,6 +314,9 @@ public class Dart : MonoBehaviour
             }
 
             game.HitSomething(trans.gameObject, gameObject);
+            // A burst balloon has recycled the dart through Hide: no particle, hide timer or shake.
+            if (trans.gameObject.tag == "Balloon")
+                yield break;
         }
 
         if (trialObj != null)

@@ -127,13 +127,13 @@ public class DartsManager : MonoBehaviour
         for (int i = 0; i < dartList0.Count; i++)
         {
             dartList0[i].GetComponent<Dart>().Hide();
-            dartList0[0].SetActiveRecursively(false);
+            dartList0[i].SetActiveRecursively(false);
         }
         //敌方darts
         for (int j = 0; j < dartList1.Count; j++)
         {
             dartList1[j].GetComponent<Dart>().Hide();
-            dartList0[0].SetActiveRecursively(false);
+            dartList1[j].SetActiveRecursively(false);
         }
 
         StartCoroutine(FuckYouCaoNiMa());// ho's telling the active true and false
@@ -148,12 +148,12 @@ public class DartsManager : MonoBehaviour
 
         for (int i = 0; i < dartList0.Count; i++)
         {
-            dartList0[0].SetActiveRecursively(true);
+            dartList0[i].SetActiveRecursively(true);
         }
 
         for (int i = 0; i < dartList1.Count; i++)
         {
-            dartList0[0].SetActiveRecursively(true);
+            dartList1[i].SetActiveRecursively(true);
         }
         if (hand != null)
         {

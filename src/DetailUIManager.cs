@@ -118,9 +118,9 @@ public class DetailUIManager : AbsUI
                 else
                 {                   
                     obj = Resources.Load("Prefabs/" + NameFuck) as GameObject;
-                    // The true flag allows removing the component from the loaded prefab asset, so
-                    // the instance made below is created without it.
-                    GameObject.DestroyImmediate(obj.GetComponent<Dart>(), true);
+                    // The prefab is off while it is copied below, so the copy wakes only once its
+                    // Dart is removed, and the prefab keeps its own.
+                    obj.active = false;
                 }
             }
             else
@@ -128,11 +128,18 @@ public class DetailUIManager : AbsUI
                 // Boards load their prefab by config.icon, not by name, so this needs a shop
                 // entry.
                 obj = Resources.Load("Prefabs/" + config.icon) as GameObject;
-                GameObject.DestroyImmediate(obj.GetComponent<GamePath>(), true);
+                obj.active = false;
             }
             if (!isSmartBoard)
             {
+                GameObject prefab = obj;
                 obj = GameObject.Instantiate(obj) as GameObject;
+                prefab.active = true;
+                if (NameFuck.StartsWith("Dart"))
+                    GameObject.DestroyImmediate(obj.GetComponent<Dart>());
+                else
+                    GameObject.DestroyImmediate(obj.GetComponent<GamePath>());
+                obj.active = true;
             }
             else
             {

@@ -113,7 +113,7 @@ public class GamePath : MonoBehaviour {
         // Names shorter than four characters are rejected. An unknown longer name still returns
         // true, with an empty sequence. speedRatio must be non-zero, because the tween durations
         // divide by it.
-        if (path.Length < 4)
+        if (path == null || path.Length < 4)
             return false;
         this.speedRatio = speed;
         this.path = path;

@@ -86,8 +86,8 @@ public class Handler : SingletonScript<Handler>
             }
             catch (System.Exception e)
             {
-                // Exceptions thrown by the action are swallowed without being logged.
-                e.ToString();
+                // Exceptions thrown by the action are logged, and the handler goes on.
+                jalriNor.Devs.Logger.E(e);
             }
         }
     }

@@ -16,7 +16,8 @@ public class SimpleCoroutineDispatcher : MonoBehaviour
     {
         while (true)
         {
-            for (int i = 0; i < simpleCoroutines.Count; i++)
+            // Backwards, so a routine that ends and leaves the list skips none after it.
+            for (int i = simpleCoroutines.Count - 1; i >= 0; i--)
             {
                 handleSimpleCoroutine(simpleCoroutines[i]);
             }

@@ -107,7 +107,7 @@ public class StageGame : Game {
 				SoundManager.Instance.PlayMusic("m_price");
 			}
 			
-		if(LevelIndex%5==4){//last is bonus
+		else if(LevelIndex%5==4){//last is bonus
 				SoundManager.Instance.StopAllMusic();
 				SoundManager.Instance.PlayMusic("m_stage");
 			}
@@ -117,7 +117,8 @@ public class StageGame : Game {
 		}
 
 		// Blocks throws for half a second through gameReady.
-		StartCoroutine(DisableTouch());
+		StopCoroutine("DisableTouch");
+		StartCoroutine("DisableTouch");
 
 		StopCoroutine("DelayReplay");
 

@@ -10,10 +10,14 @@ public class UIHandler:MonoBehaviour {
     private static Dictionary<string, int> fn;
 
     public void Start() {
-		// Subscribes on Start and never unsubscribes, so the manager keeps a reference to this
-		// handler.
+		// Subscribes on Start and unsubscribes in OnDestroy.
 		UIActionHandler.Instance.onHandleAction += OnHandleAction;
 	}
+
+    public void OnDestroy()
+    {
+        UIActionHandler.Instance.onHandleAction -= OnHandleAction;
+    }
 
     public virtual bool OnHandleAction(UIAction uiAction, string actionValue, UIEvent uiEvent)
     {

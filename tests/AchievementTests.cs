@@ -90,7 +90,13 @@ public class AchievementTests
         Assert.Equal(0, AcvBar.count);
 
         World.Restart();
+        // A bar still showing when its scene goes frees its slot too.
+        World.Load("UI");
+        GameContext.Instance.board_number = 2;
+        World.Input("wait 1");
+        Assert.Equal(1, AcvBar.count);
         World.Load("Fuck");
+        Assert.Equal(0, AcvBar.count);
         Tap("medal_005");
         EngineHost.Run(6);
         Assert.EndsWith("GOT", Text("lb_detail"));

@@ -40,16 +40,24 @@ public class FrameworkTests
         task.Unpause();
         EngineHost.Run(0.2f);
         Assert.True(log.Count > n);
+        // A Start while it stops changes nothing; once it has stopped, Start goes on from there.
         task.Stop();
+        task.Start();
         n = log.Count;
         EngineHost.Run(0.2f);
         Assert.Equal(n, log.Count);
         Assert.Equal(new[] { true }, finished);
+        task.Start();
+        EngineHost.Run(0.2f);
+        Assert.True(log.Count > n);
+        task.Stop();
+        EngineHost.Run(0.1f);
+        Assert.Equal(new[] { true, true }, finished);
         // A task that runs to its end reports manual = false.
         task = Handler.Instance.StartCoroutineWrapper(Count(log, 2));
         task.onFinish += finished.Add;
         EngineHost.Run(0.2f);
-        Assert.Equal(new[] { true, false }, finished);
+        Assert.Equal(new[] { true, true, false }, finished);
         Assert.False(task.Running);
     }
 
@@ -73,6 +81,31 @@ public class FrameworkTests
         Handler.Instance.SendMessage(1);
         Handler.Instance.SendMessage(new Handler.Message { what = 1, message = "a" });
         Assert.Equal(new object[] { null, "a" }, got);
+    }
+
+    public class CountingHandler : UIHandler
+    {
+        public int actions;
+
+        public override bool OnHandleAction(jalriNor.UI.UIAction uiAction, string actionValue, jalriNor.UI.UIEvent uiEvent)
+        {
+            actions++;
+            return true;
+        }
+    }
+
+    [Fact]
+    public void AUIHandlerTakesActionsUntilItIsDestroyed()
+    {
+        World.Start();
+        GameObject go = Scenes.Make("handler", null, default, typeof(CountingHandler));
+        CountingHandler handler = go.GetComponent<CountingHandler>();
+        EngineHost.Frame();
+        jalriNor.UI.UIActionHandler.Instance.Handle(jalriNor.UI.UIAction.Click, "", null);
+        UnityEngine.Object.Destroy(go);
+        EngineHost.Frame();
+        jalriNor.UI.UIActionHandler.Instance.Handle(jalriNor.UI.UIAction.Click, "", null);
+        Assert.Equal(1, handler.actions);
     }
 
     static IEnumerator Simple(List<int> log)
@@ -113,27 +146,24 @@ public class FrameworkTests
         Assert.ThrowsAny<Exception>(() => build("1,0,0,3, , ,1"));
     }
 
+    /// <summary>
+    /// An event kept in Events under a static key field; RemoveEvent is given that field's name.
+    /// </summary>
     public class Pinger : System.ComponentModel.Component
     {
+        static readonly object EventPing = new object();
+
         public event EventHandler Ping
         {
-            add { Events.AddHandler(PingKey.Ping, value); }
-            remove { Events.RemoveHandler(PingKey.Ping, value); }
+            add { Events.AddHandler(EventPing, value); }
+            remove { Events.RemoveHandler(EventPing, value); }
         }
 
         public void Fire()
         {
-            var h = (EventHandler)Events[PingKey.Ping];
+            var h = (EventHandler)Events[EventPing];
             if (h != null) h(this, EventArgs.Empty);
         }
-    }
-
-    /// <summary>
-    /// RemoveEvent takes the event's name as the name of its static key field on T too.
-    /// </summary>
-    public class PingKey : Pinger
-    {
-        internal static new readonly object Ping = new object();
     }
 
     [Fact]
@@ -152,13 +182,20 @@ public class FrameworkTests
         ClassHelper.SetProperty(sc, "Enumerator", e);
         Assert.Same(e, sc.Enumerator);
         ClassHelper.SetProperty(sc, "Nothing", e);
+        // A project type whose namespace is no assembly's name
+        jalriNor.Excel.StageInfo stage = new jalriNor.Excel.StageInfo();
+        ClassHelper.SetProperty("jalriNor.Excel.StageInfo", stage, "DataId", 5);
+        Assert.Equal(5, stage.ID);
+        // A clone through a base type is of the runtime type; a struct's clone has its fields.
+        Assert.True(hp.Equals(ClassHelper.DeepClone<object>(hp)));
+        Assert.Equal(new Vector3(1, 2, 3), ClassHelper.DeepClone(new Vector3(1, 2, 3)));
 
-        Pinger p = new PingKey();
+        Pinger p = new Pinger();
         int pings = 0;
         p.Ping += (s, a) => pings++;
         p.Ping += (s, a) => pings++;
         p.Fire();
-        DelegateExtensions.RemoveEvent((PingKey)p, "Ping");
+        DelegateExtensions.RemoveEvent(p, "EventPing");
         p.Fire();
         Assert.Equal(2, pings);
     }

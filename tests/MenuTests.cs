@@ -52,6 +52,8 @@ public class MenuTests
         context.coins = price + 10;
         World.Input("click main_shop", "click shop_item_Dart_10", "click detail_buy");
         Assert.Equal(10, context.coins);
+        // The preview is a copy without its Dart; the prefab that the games load keeps its own.
+        Assert.NotNull(((GameObject)Resources.Load("Prefabs/Dart_10")).GetComponent<Dart>());
         Assert.True(ConfigData.Instance.HasItem("Dart_10"));
         World.Input("click detail_ok");
         Assert.Equal("Dart_10", context.currentdart);

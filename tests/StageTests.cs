@@ -110,7 +110,14 @@ public class StageTests
     public void ABalloonHitIsHiddenTheDartsLeftAreToldAndTheLastDartEndsIt()
     {
         Stage(5);
-        Hit("balloon_2/skin");
+        // A dart thrown at it: the burst recycles the dart, its hit effect off.
+        GameObject spark = new GameObject("spark");
+        DartsManager.Instance.GetNextDart().GetComponent<Dart>().hitParticle = spark;
+        Vector3 at = Scenes.ScreenPoint(Part("balloon_2/skin"));
+        World.Input($"down {at.x:F0} {at.y:F0}");
+        Vector3 to = at * 2 - Scenes.ScreenPoint(Scenes.Active("star"));
+        World.Input($"drag {to.x:F0} {to.y:F0}", $"up {to.x:F0} {to.y:F0}", "wait 1");
+        Assert.False(spark.active);
         Assert.False(Part("balloon_2").active);
         Assert.Equal("Balloons hit: 2", Label("lb_balloon"));
         Assert.Equal("4 Darts left", Label("lb_tips"));

@@ -22,8 +22,6 @@ namespace UnityEngine
         /// <summary>The object goes at the end of the frame (a GameObject with its children).</summary>
         public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-        /// <summary>Also removes a component from a loaded prefab.</summary>
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
 
         /// <summary>A GameObject: a deep copy of its tree in the scene, named name + "(Clone)".</summary>
         public static Object Instantiate(Object original)

@@ -137,6 +137,7 @@ public class CoroutineTask
         if (!running)
         {
             running = true;
+            stopped = false;
             Handler.Instance.StartCoroutine(CoroutineWrapper());
         }
     }
@@ -147,9 +148,8 @@ public class CoroutineTask
 
     public void Stop()
     {
-        // The wrapper ends at its next step and reports manual = true.
+        // The wrapper ends at its next step, clears running and reports manual = true.
         stopped = true;
-        running = false;
     }
 
     #endregion

@@ -150,10 +150,10 @@ namespace jalriNor.Cs
         {
             try
             {
-                // For "A.B.Cls" this builds "A.B.Cls, A.B", which treats the namespace as the
-                // assembly name.
+                // For "A.B.Cls" this first tries "A.B.Cls, A.B", the namespace as the assembly name,
+                // then the name alone, which finds the project's own types.
                 string name = typeName.LastIndexOf(".") > 0 ? typeName + ", " + typeName.Substring(0, typeName.LastIndexOf(".")) : typeName;
-                Type t = Type.GetType(name);
+                Type t = Type.GetType(name) ?? Type.GetType(typeName);
                 Logger.D("name:" + name);
                 // Dotted paths recurse: "star.rate" gets star, sets its rate, and then writes star
                 // back.
@@ -215,8 +215,9 @@ namespace jalriNor.Cs
             // so this is only a shallow copy.
             FieldInfo[] infos = t.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
-            // Requires a parameterless constructor, and creates T instead of the runtime type.
-            T newT = Activator.CreateInstance<T>();
+            // Requires a parameterless constructor. The copy is of the runtime type, and a struct
+            // is boxed once so that each SetValue writes into the copy that is returned.
+            object newT = Activator.CreateInstance(t.GetType());
             for (int i = 0; i < infos.Length; i++)
             {
                 FieldInfo info = infos[i];
@@ -225,7 +226,7 @@ namespace jalriNor.Cs
                 info.SetValue(newT, oinfo);
             }
 
-            return newT;
+            return (T)newT;
         }
     }
 }

@@ -25,10 +25,12 @@ namespace jalriNor.Cs.Delegates
             {
                 return;
             }
+            // Removed from the Events list under the key field that GetObjectEventList read.
+            var list = (EventHandlerList)t.GetType().GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(t, null);
+            object key = typeof(T).GetField(eventName, BindingFlags.Static | BindingFlags.NonPublic).GetValue(t);
             foreach (Delegate d in invocationList)
             {
-                // Looks the event up on T, not on the runtime type.
-                typeof(T).GetEvent(eventName).RemoveEventHandler(t, d);
+                list.RemoveHandler(key, d);
             }
         }
 
