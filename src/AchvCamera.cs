@@ -88,9 +88,9 @@ public class AchvCamera : MonoBehaviour {
 		int layerObstacle = LayerMask.NameToLayer("Obstacle");
 		int layerBoard = LayerMask.NameToLayer("Board");
 		List<AchievementInfo> infoList = Singleton<ConfigData>.Instance.GetAcvList();
-		for(int fuck = 0;fuck < infoList.Count; fuck++)
+		for(int i = 0;i < infoList.Count; i++)
 		{
-			AchievementInfo info = infoList[fuck];
+			AchievementInfo info = infoList[i];
 			string key = info.pricemodel;
 			// The pricemodel doubles as the scene object name and the map key; a repeated
 			// pricemodel makes map.Add throw.

@@ -12,10 +12,10 @@ public class AcvBar : MonoBehaviour {
 		anchor.relativeOffset.y -= count * 0.13f;
 		anchor.relativeOffset.x = 0;
 		count++;
-		StartCoroutine(Fuck());
+		StartCoroutine(SlideInAndOut());
 	}
 
-	IEnumerator Fuck()
+	IEnumerator SlideInAndOut()
 	{
 		yield return new WaitForSeconds(0.5f*count);
 		// At one unit a second: slides in for 0.5 s, holds 1 s, slides out, then goes.

@@ -21,7 +21,7 @@ public class AndroidManager
         catch (Exception e)
         {
             jalriNor.Devs.Logger.E(e);
-            // If the native query fails, the code falls back to 7, and isLajiPhone then returns
+            // If the native query fails, the code falls back to 7, and IsLowEndPhone then returns
             // true.
             androidVersion = 7;
         }
@@ -70,7 +70,7 @@ public class AndroidManager
     /// 是否是低级手机
     /// </summary>
     /// <returns></returns>
-    internal bool isLajiPhone()
+    internal bool IsLowEndPhone()
     {
         return androidVersion < 9;
     }

@@ -136,11 +136,11 @@ public class DartsManager : MonoBehaviour
             dartList1[j].SetActiveRecursively(false);
         }
 
-        StartCoroutine(FuckYouCaoNiMa());// ho's telling the active true and false
+        StartCoroutine(ActivateDartsNextFrame());
         EquipNewDart(true);
     }
 
-    IEnumerator FuckYouCaoNiMa()//可能有缓冲机制，qmd，改了！
+    IEnumerator ActivateDartsNextFrame()
     {
         // Waits one frame before turning objects back on, so the deactivate in Init and the
         // reactivate here happen in separate frames.

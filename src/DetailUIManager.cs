@@ -15,7 +15,7 @@ public class DetailUIManager : AbsUI
     public UILabel lbName;
     public UILabel lbPrice;
     bool isSmall;
-    public static string NameFuck;
+    public static string ItemId;
     Dictionary<string, GameObject> map = new Dictionary<string, GameObject>();
     GameObject obj;
     DartsShop config;
@@ -43,7 +43,7 @@ public class DetailUIManager : AbsUI
     {
         if (uiEvent.name.Equals("detail_buy"))
         {
-            // config is null when NameFuck has no shop entry. The event is then left unhandled.
+            // config is null when ItemId has no shop entry. The event is then left unhandled.
             if (config == null)
             {
                 return false;
@@ -53,8 +53,8 @@ public class DetailUIManager : AbsUI
             if (config.priceC <= Singleton<GameContext>.Instance.coins)
             {
                 Singleton<GameContext>.Instance.coins -= config.priceC;
-                Singleton<FlurryLogger>.Instance.Cash_Consume(NameFuck, config.priceC);
-                Singleton<ConfigData>.Instance.GotDartOrBoard(NameFuck);
+                Singleton<FlurryLogger>.Instance.Cash_Consume(ItemId, config.priceC);
+                Singleton<ConfigData>.Instance.GotDartOrBoard(ItemId);
                 RefreshBtn();
                 MainUi.Instance.RefreshAllItem(true, config.id.StartsWith("Board_"));
                 MainUi.Instance.RefreshAllItem(false, config.id.StartsWith("Board_"));
@@ -72,7 +72,7 @@ public class DetailUIManager : AbsUI
     {
         // Free or owned items hide the buy button and centre OK at 0.5. Otherwise OK moves to 0.33
         // to make room.
-        if (config.priceC == 0 || Singleton<ConfigData>.Instance.HasItem(NameFuck))
+        if (config.priceC == 0 || Singleton<ConfigData>.Instance.HasItem(ItemId))
         {
             btBuy.SetActiveRecursively(false);
             btOk.relativeOffset.x = 0.5f;
@@ -94,30 +94,30 @@ public class DetailUIManager : AbsUI
         camera.active = true;
         // Names ending "_11" or "_12" are treated as smart items and are never cloned, so they
         // keep their own transform.
-        bool isSmartBoard = NameFuck.EndsWith("_11") || NameFuck.EndsWith("_12");           
-        Singleton<ConfigData>.Instance.GetDartShopMap().TryGetValue(NameFuck, out config);
+        bool isSmartBoard = ItemId.EndsWith("_11") || ItemId.EndsWith("_12");           
+        Singleton<ConfigData>.Instance.GetDartShopMap().TryGetValue(ItemId, out config);
         // One preview object is cached per name, so later Shows only reactivate it.
-        if (map.ContainsKey(NameFuck))
+        if (map.ContainsKey(ItemId))
         {
-            map.TryGetValue(NameFuck, out obj);
+            map.TryGetValue(ItemId, out obj);
             obj.SetActiveRecursively(true);
         }
         else
         {
           
-            if (NameFuck.StartsWith("Dart"))
+            if (ItemId.StartsWith("Dart"))
             {
-                if (NameFuck.EndsWith("_11"))
+                if (ItemId.EndsWith("_11"))
                 {
                     obj = dart11;
                 }
-                else if (NameFuck.EndsWith("_12"))
+                else if (ItemId.EndsWith("_12"))
                 {
                     obj = dart12;
                 }
                 else
                 {                   
-                    obj = Resources.Load("Prefabs/" + NameFuck) as GameObject;
+                    obj = Resources.Load("Prefabs/" + ItemId) as GameObject;
                     // The prefab is off while it is copied below, so the copy wakes only once its
                     // Dart is removed, and the prefab keeps its own.
                     obj.active = false;
@@ -135,7 +135,7 @@ public class DetailUIManager : AbsUI
                 GameObject prefab = obj;
                 obj = GameObject.Instantiate(obj) as GameObject;
                 prefab.active = true;
-                if (NameFuck.StartsWith("Dart"))
+                if (ItemId.StartsWith("Dart"))
                     GameObject.DestroyImmediate(obj.GetComponent<Dart>());
                 else
                     GameObject.DestroyImmediate(obj.GetComponent<GamePath>());
@@ -146,7 +146,7 @@ public class DetailUIManager : AbsUI
                 obj.SetActiveRecursively(true);
             }
             // On small screens, two named scene objects are switched to the Mobile/Diffuse shader.
-            if (NameFuck.Equals("BoardSell_03"))
+            if (ItemId.Equals("BoardSell_03"))
             {         
                 if (isSmall)
                 {
@@ -155,7 +155,7 @@ public class DetailUIManager : AbsUI
                     GameObject.Find("dalong02").renderer.material.shader = diffuse;
                 }
             }
-            if (NameFuck.StartsWith("Board"))
+            if (ItemId.StartsWith("Board"))
             {
                 // Copies the placeholder's parent and local transform so the preview appears where
                 // the placeholder stood. The placeholders are hidden in Start.
@@ -176,7 +176,7 @@ public class DetailUIManager : AbsUI
             }
             // Runs once per cached object, so each has a single ShowRotate.
             obj.AddComponent<ShowRotate>();
-            map.Add(NameFuck, obj);
+            map.Add(ItemId, obj);
         }
         RefreshBtn();
         lbPrice.text = "x" + config.priceC;

@@ -124,10 +124,10 @@ public class Loading : MonoBehaviour {
 	/// </summary>
 	private void Load(string name)
 	{
-		StartCoroutine(LoadQiLai(name));
+		StartCoroutine(DelayedLoad(name));
 	}
 	
-	IEnumerator LoadQiLai(string name)
+	IEnumerator DelayedLoad(string name)
 	{
 		//如果是第一次启动手机游戏就设置为2.3s  不是话 为0.5s
 		fakeTime=isFirstLoading?First_Load_Time+0.3f:Defaut_Load_Time;

@@ -172,7 +172,7 @@ public class MainUi : MonoBehaviour
         GameContext context = Singleton<GameContext>.Instance;
         if (name.StartsWith("shop_item_"))
         {
-            DetailUIManager.NameFuck = name.Substring(10);
+            DetailUIManager.ItemId = name.Substring(10);
             ShowUI(detailUI);
             return true;
         }
@@ -187,9 +187,9 @@ public class MainUi : MonoBehaviour
         {
             case "detail_ok":
                 // OK equips an owned dart; boards have nothing to equip.
-                if (DetailUIManager.NameFuck.StartsWith("Dart") && Singleton<ConfigData>.Instance.HasItem(DetailUIManager.NameFuck))
+                if (DetailUIManager.ItemId.StartsWith("Dart") && Singleton<ConfigData>.Instance.HasItem(DetailUIManager.ItemId))
                 {
-                    context.currentdart = DetailUIManager.NameFuck;
+                    context.currentdart = DetailUIManager.ItemId;
                     RefreshAllItem(true, false);
                 }
                 HideUI(detailUI);
