@@ -193,7 +193,7 @@ public class AchvCamera : MonoBehaviour {
 		}
 		else
 		{
-			Loading.type = 3;
+			Loading.type = Loading.GOTO_MAIN;
 			Application.LoadLevel ("Loading");
 		}
 	}

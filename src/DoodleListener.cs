@@ -32,21 +32,20 @@ public class DoodleListener : MonoBehaviour {
                 Singleton<GameContext>.Instance.coins += cashPriceList[id].num;
                 Singleton<FlurryLogger>.Instance.Cash_Out("BuyCash",cashPriceList[id].num);
                 break;
-            case 7:
+            case GOLF_INDEX:
                 Singleton<GameContext>.Instance.mode_golf = true;
                 Singleton<FlurryLogger>.Instance.Golf_Purchased(1);
                 break;
-            case 6:
+            case SNOONKER_INDEX:
                 Singleton<GameContext>.Instance.mode_snooker = true;
                 Singleton<FlurryLogger>.Instance.Snooker_Purchased(1); ;
                 break;
-            case 8:
+            case LTO_INDEX:
             case 9:
             case 10:
             case 11:
             case 12:
-                int index = id - 8;
-                LtoBuy(index);
+                LtoBuy(id - LTO_INDEX);
                 break;
 
         }

@@ -19,10 +19,10 @@ public class ShowRotate : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	// Darts (except "_11") spin on z at a fixed 60 degrees a second; everything else swings on y.
+	// Darts (except "_11") spin on z at angle degrees a second; everything else swings on y.
 	if(isDart && ! is11){
 		tmp=transform.localEulerAngles;
-		tmp.z+=Time.deltaTime*60;
+		tmp.z+=Time.deltaTime*angle;
 		transform.localEulerAngles=tmp;
 	}else{
 		tmp=transform.localEulerAngles;

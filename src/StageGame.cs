@@ -127,7 +127,7 @@ public class StageGame : Game {
 		// Past the last stage, go to the Loading scene and set up nothing.
 		if(lindex > StageChooseUIManager.MAX_STAGE-1){
 
-			Loading.type=3;
+			Loading.type=Loading.GOTO_MAIN;
 			Application.LoadLevelAsync("Loading");
 
 			return;

@@ -96,7 +96,7 @@ public class TutorailGame : Game {
 		case "btn_click":
 			Singleton<GameContext>.Instance.opermode=1;
 			
-			Loading.type=3;
+			Loading.type=Loading.GOTO_MAIN;
 			Application.LoadLevelAsync("Loading");
 			
 			UpdateBtn();
@@ -107,7 +107,7 @@ public class TutorailGame : Game {
 			
 			Singleton<GameContext>.Instance.opermode=0;
 			
-			Loading.type=3;
+			Loading.type=Loading.GOTO_MAIN;
 			Application.LoadLevelAsync("Loading");
 			UpdateBtn();
 			
