@@ -32,7 +32,7 @@ public class CoinUIManger : AbsUI
         SingletonScript<UIActionHandler>.Instance.onHandleAction -= OnHandleAction;
     }
 
-    public virtual bool OnHandleAction(UIAction uiAction, string actionValue, global::jalriNor.UI.UIEvent uiEvent)
+    public virtual bool OnHandleAction(UIAction uiAction, string actionValue, UIEvent uiEvent)
     {
         // Button names end with the product index after the last underscore, so
         // "shop_shopbuycash_buy_2" gives 2. Returning true marks the event as handled.

@@ -326,7 +326,7 @@ public class Dart : MonoBehaviour
             hitParticle.SetActiveRecursively(true);
 
         //F4, hp is negtive, dart will be recycild immediatly
-        if (!hitBoard && (game as StageGame) != null)
+        if (!hitBoard && game is StageGame)
             StartCoroutine("HitObstacleHide");
         else if (isAutoHide && !isSnookLast)
             StartCoroutine("AutoHide");
@@ -376,9 +376,7 @@ public class Dart : MonoBehaviour
         // Drops the goal 0.1 before turning it into a screen point, which matches the dart being
         // held below the finger's aim.
         goalPos.y -= 0.1f;
-		Vector2 tmp = (Vector2)Camera.main.WorldToScreenPoint(goalPos);
-        
-        Dragging(tmp, true);
+        Dragging(Camera.main.WorldToScreenPoint(goalPos), true);
     }
 
     //after many tests, i stop trying unify them. this will do the trick
@@ -449,7 +447,6 @@ public class Dart : MonoBehaviour
     {
         var cPos = transform.position;
         var camPos = Camera.main.transform.position;
-        var vector = cPos - camPos;
 
         var targetPos = game.GetTargetObject().transform.position;
 

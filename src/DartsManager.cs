@@ -110,7 +110,7 @@ public class DartsManager : MonoBehaviour
         this.game = game;
         // && binds tighter than ||, so this means StageGame, or a QuickGame that is a snooker
         // game. In both cases the player's darts hide themselves after they hit.
-        if (game as StageGame != null || game as QuickGame != null && ((QuickGame)game).IsSnookerGame())
+        if (game is StageGame || game is QuickGame && ((QuickGame)game).IsSnookerGame())
         {
             for (int i = 0; i < dartList0.Count; i++)
             {

@@ -39,7 +39,7 @@ public class DetailUIManager : AbsUI
         SingletonScript<UIActionHandler>.Instance.onHandleAction -= OnHandleAction;
     }
 
-    bool OnHandleAction(UIAction uiAction, string actionValue, global::jalriNor.UI.UIEvent uiEvent)
+    bool OnHandleAction(UIAction uiAction, string actionValue, UIEvent uiEvent)
     {
         if (uiEvent.name.Equals("detail_buy"))
         {

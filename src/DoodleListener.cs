@@ -38,7 +38,7 @@ public class DoodleListener : MonoBehaviour {
                 break;
             case SNOONKER_INDEX:
                 Singleton<GameContext>.Instance.mode_snooker = true;
-                Singleton<FlurryLogger>.Instance.Snooker_Purchased(1); ;
+                Singleton<FlurryLogger>.Instance.Snooker_Purchased(1);
                 break;
             case LTO_INDEX:
             case 9:

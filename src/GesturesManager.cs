@@ -53,13 +53,9 @@ public class GesturesManager : MonoBehaviour {
 		if (game == null) {
 			return false;
 		}
-		bool a = HitUI( vector2);
-		bool b = game.AllowNewThrow();
-		bool c = fingerIndex == 0;
-		bool d = dartsManager.IsThrowing();
         // A new throw needs no UI under the finger, a game that allows it, finger 0, and no dart
         // already in flight.
-        return !a && b && c && !d;
+        return !HitUI( vector2) && game.AllowNewThrow() && fingerIndex == 0 && !dartsManager.IsThrowing();
 	}
 
 	
@@ -203,7 +199,6 @@ public class GesturesManager : MonoBehaviour {
 			starF.SetActiveRecursively(false);
 			Vector3 screenPos = Camera.main.transform.position;
 			Vector3 starPos = starF.transform.position ;
-			Vector3 vector = starPos - screenPos;
 
 			// Projects the star from the camera onto the target plane. For example, with camera z
 			// 0, star z 0.5 and target z 2, the ratio is 4, so star x 0.1 lands at x 0.4.

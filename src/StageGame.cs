@@ -188,20 +188,16 @@ public class StageGame : Game {
 		//init the score map
 		if(gameType.Equals("snooker")){
 			//score 
-			string str=info.TargetArea;
-
 			// Comma-separated area codes, each with multiplier 1. int.Parse throws on a
 			// non-numeric entry.
-			string[] strs = str.Split(new char[]{','});
+			string[] strs = info.TargetArea.Split(new char[]{','});
 			for (int i=0; i<strs.Length; i++)
 			{
 				int code=int.Parse(strs[i]);
 				scores.Add(new HitPoint(code,1));
 			}
 		}else if(gameType.Equals("target")){
-			string str=info.TargetArea;
-
-			string[] strs=str.Split(new char[]{','});
+			string[] strs=info.TargetArea.Split(new char[]{','});
 			
 			for(int i=0;i<strs.Length;i++){
 			
@@ -329,11 +325,11 @@ public class StageGame : Game {
 	private void LoadPath(string path,GameObject obj,float speed){
 
 		// Reuses and resets an existing GamePath, otherwise adds one.
-		Object op=obj.GetComponent<GamePath>();
+		GamePath op=obj.GetComponent<GamePath>();
 
 		if(op!=null){
-			((GamePath)op).Reset();
-			((GamePath)op).InitShow(path,speed);
+			op.Reset();
+			op.InitShow(path,speed);
 		}else{
 
 			obj.AddComponent<GamePath>();
