@@ -54,15 +54,15 @@ public class AchvCamera : MonoBehaviour {
 	{
 		// Needs an object named "TopPanal" in the current scene; AcvBar does the stacking and
 		// removal.
-		GameObject dpUI = Resources.Load( "Prefabs/acv_bar_bg") as GameObject; 
-		dpUI = GameObject.Instantiate(dpUI) as GameObject;
-		GameObject text = dpUI.transform.FindChild("ac_bar_text").gameObject;
+		GameObject bar = Resources.Load( "Prefabs/acv_bar_bg") as GameObject; 
+		bar = GameObject.Instantiate(bar) as GameObject;
+		GameObject text = bar.transform.FindChild("ac_bar_text").gameObject;
 		GameObject nowPage = GameObject.Find("TopPanal");
 		text.GetComponent<UILabel>().text = info.name;
-		dpUI.GetComponent<UIAnchor>().container = nowPage;
-		dpUI.transform.parent = nowPage.transform;
-		dpUI.GetComponent<UIStretch>().container = nowPage;
-		dpUI.AddComponent<AcvBar>();
+		bar.GetComponent<UIAnchor>().container = nowPage;
+		bar.transform.parent = nowPage.transform;
+		bar.GetComponent<UIStretch>().container = nowPage;
+		bar.AddComponent<AcvBar>();
 	}
 
 	/// <summary>

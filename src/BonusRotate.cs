@@ -44,7 +44,7 @@ public class BonusRotate : MonoBehaviour {
 		SingletonScript<SoundManager>.Instance.PlayEffect("fx_stage_board", false);
 		//减速阶段角度 20 * prizeIndex + 5 ~ 15 + 720
 		float sum = prizeIndex*20 + UnityEngine.Random.Range(5f, 15f)+720;
-		float tmp = 0;
+		float turned = 0;
 		speed = 0;
 		// v²/(2s) makes constant braking from maxSpeed stop after exactly sum degrees:
 		// 360²/(2*790) ≈ 82 deg/s². At 135 deg/s² maxSpeed is reached within 480 degrees, so
@@ -52,7 +52,7 @@ public class BonusRotate : MonoBehaviour {
 		speedDown = maxSpeed*maxSpeed/(2*sum);
 		while(true)
 		{
-			if(tmp < 1080) // 3圈内 加速
+			if(turned < 1080) // 3圈内 加速
 			{
 				if(speed < maxSpeed)
 				{
@@ -63,7 +63,7 @@ public class BonusRotate : MonoBehaviour {
 					speed = maxSpeed;
 				}
 				vector.z += speed * Time.deltaTime;
-				tmp += speed * Time.deltaTime;
+				turned += speed * Time.deltaTime;
 				transform.localEulerAngles = vector;
 			}
 			else if(speed >0)
@@ -112,10 +112,10 @@ public class BonusRotate : MonoBehaviour {
 		}
 	}
 	//外界调用初始化奖品
-	internal void InitLevel(int level, List<PrizeBoardInfo> prizeList, List<BoardGiftInfo> giftList1, StageGame game1)
+	internal void InitLevel(int level, List<PrizeBoardInfo> prizeList, List<BoardGiftInfo> giftList, StageGame game)
 	{
-		game = game1;
-		giftList = giftList1;
+		this.game = game;
+		this.giftList = giftList;
 		levelIndex = level;
 		float sumWeight = 0;
 		for(int i = 0 ; i < prizeList.Count; i++)

@@ -17,25 +17,25 @@ public class BtnBreath : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        Vector3 l = transform.localScale;
+        Vector3 scale = transform.localScale;
         if (up)
         {
-            l.x += s;
-            l.y += s;
-            if (l.x > max)
+            scale.x += s;
+            scale.y += s;
+            if (scale.x > max)
             {
                 up = false;
             }
         }
         else
         {
-            l.x -= s;
-            l.y -= s;
-            if (l.x < min)
+            scale.x -= s;
+            scale.y -= s;
+            if (scale.x < min)
             {
                 up = true;
             }
         }
-        transform.localScale = l;
+        transform.localScale = scale;
     }
 }

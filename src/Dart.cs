@@ -16,7 +16,7 @@ public class Dart : MonoBehaviour
     private GameObject projectors;	//the shadowmanger
     private int obstLayerMask = 0;
     private int boardLayerMask = 0;
-    private int boarOtherLayer = 0;
+    private int boardOtherLayerMask = 0;
     private int defaultLayerMask = 0;
 
     public float UpAngle = 30f;				// Up angle by default(without drag)
@@ -106,7 +106,7 @@ public class Dart : MonoBehaviour
 
         obstLayerMask = 1 << LayerMask.NameToLayer("Obstacle");
         boardLayerMask = 1 << LayerMask.NameToLayer("Board");
-        boarOtherLayer = 1 << LayerMask.NameToLayer("BoardOther");
+        boardOtherLayerMask = 1 << LayerMask.NameToLayer("BoardOther");
 		defaultLayerMask = 1 << LayerMask.NameToLayer ("Default");
 
 		if (projectors == null && !Game.IsSmallScreen()) {
@@ -289,7 +289,7 @@ public class Dart : MonoBehaviour
             hitBoard = true;
             trans = hit.transform;
         }
-        else if (Physics.Raycast(camPos, direction, out hit, distance, boarOtherLayer))
+        else if (Physics.Raycast(camPos, direction, out hit, distance, boardOtherLayerMask))
             trans = hit.transform;
         else if (Physics.Raycast(camPos, direction, out hit, distance, defaultLayerMask))
         {

@@ -69,7 +69,7 @@ public class DartsManager : MonoBehaviour
 
         var initDart = Resources.Load("Prefabs/" + itemId) as GameObject;
         var aiInitDart = Resources.Load("Prefabs/" + oppDartId) as GameObject;
-        var newDart = Shader.Find("Mobile/Diffuse");
+        var mobileShader = Shader.Find("Mobile/Diffuse");
         for (int j = 0; j < 2; j++)
         {
             for (int i = 0; i < MAX_DARTS; i++)
@@ -81,7 +81,7 @@ public class DartsManager : MonoBehaviour
                 if (Game.IsSmallScreen() && bodyTrans != null)
                 {
                     var bodyObj = bodyTrans.gameObject;
-                    bodyObj.renderer.material.shader = newDart;
+                    bodyObj.renderer.material.shader = mobileShader;
                 }
                 tmp.name = "Dart_" + j + "_" + i;
                 if (j == 0)

@@ -9,8 +9,8 @@ public class DoodleListener : MonoBehaviour {
     public const int LTO_INDEX = 8;
     private const long DAY_SECOND = 86400;
     private List<CashShop> cashPriceList;
-    private string[] dollars = new string[] { "Coin1.99", "Coin4.99", "Coin9.99", "Coin19.99", "Coin49.99", "Coin99.99", "SNOOKER", "GOLF", "LTO1", "LTO2", "LTO3", "LTO4", "LTO5" };
-    private string[] types = new string[] { "1.99", "4.99", "9.99", "19.99", "49.99", "99.99", "1.99", "1.99", "1.99", "2.99", "2.99", "2.99", "2.99", "2.99" };
+    private string[] products = new string[] { "Coin1.99", "Coin4.99", "Coin9.99", "Coin19.99", "Coin49.99", "Coin99.99", "SNOOKER", "GOLF", "LTO1", "LTO2", "LTO3", "LTO4", "LTO5" };
+    private string[] prices = new string[] { "1.99", "4.99", "9.99", "19.99", "49.99", "99.99", "1.99", "1.99", "1.99", "2.99", "2.99", "2.99", "2.99", "2.99" };
 	void Start () {
         UnityHandler.Instance.onPurchaseSuccess += OnPurchaseSuccess;
         UnityHandler.Instance.onGetServerTime += OnGetServerTime;
@@ -49,7 +49,7 @@ public class DoodleListener : MonoBehaviour {
                 break;
 
         }
-        Singleton<FlurryLogger>.Instance.Cash_Purchased(types[id], dollars[id]);
+        Singleton<FlurryLogger>.Instance.Cash_Purchased(prices[id], products[id]);
         if (MainUi.Instance != null) {
             MainUi.Instance.RefreshBuy();
         }

@@ -101,7 +101,7 @@ public abstract class Game : MonoBehaviour
 		}
 
 		string baseName = "Board_" + hp.area;
-		string detailflag = baseName + "_" + hp.mul;
+		string detailName = baseName + "_" + hp.mul;
 		switch( target.name)
 		{
 		case "BoardSell_01":
@@ -112,8 +112,8 @@ public abstract class Game : MonoBehaviour
 		case "BoardStage_02":
 			if (hp.area != 25) {
                 if (hp.mul == 1) {
-                    this.HighLight(detailflag + "_1");
-                    this.HighLight(detailflag + "_0");
+                    this.HighLight(detailName + "_1");
+                    this.HighLight(detailName + "_0");
                     // Stage games also light the _2 and _3 parts of a single hit, so the whole
                     // area flashes.
                     if (this is StageGame) {
@@ -121,37 +121,37 @@ public abstract class Game : MonoBehaviour
                         this.HighLight(baseName + "_3");
                     }
                 } else {
-                    this.HighLight(detailflag);
+                    this.HighLight(detailName);
                 }
             } else {
                 // Area 25 has its own part layout, which differs between boards.
                 if (hp.mul == 1) {
                     switch (target.name) {
                         case "BoardSell_02":
-                            this.HighLight(detailflag + "_0");
-                            this.HighLight(detailflag + "_1");
-                            this.HighLight(detailflag + "_2");
-                            this.HighLight(detailflag + "_3");
+                            this.HighLight(detailName + "_0");
+                            this.HighLight(detailName + "_1");
+                            this.HighLight(detailName + "_2");
+                            this.HighLight(detailName + "_3");
                             break;
                         case "BoardSell_03":
-                            this.HighLight(detailflag + "_0");
-                            this.HighLight(detailflag + "_1");
+                            this.HighLight(detailName + "_0");
+                            this.HighLight(detailName + "_1");
                             this.HighLight(baseName + "_2_0");
                             this.HighLight(baseName + "_2_1");
                             break;
                         default:
-                            this.HighLight(detailflag);
+                            this.HighLight(detailName);
                             this.HighLight(baseName + "_2");
                             break;
                     }
                 } else {
                     switch (target.name) {
                         case "BoardSell_03":
-                            this.HighLight(detailflag + "_0");
-                            this.HighLight(detailflag + "_1");
+                            this.HighLight(detailName + "_0");
+                            this.HighLight(detailName + "_1");
                             break;
                         default:
-                            this.HighLight(detailflag);
+                            this.HighLight(detailName);
                             break;
                     }
                 }
@@ -160,14 +160,14 @@ public abstract class Game : MonoBehaviour
 		case "BoardStage_01":
             if (hp.mul == 1) {
                 if (hp.area == 25) {
-                    this.HighLight(detailflag);
+                    this.HighLight(detailName);
                 } else {
-                    this.HighLight(detailflag + "_0_0");
-                    this.HighLight(detailflag + "_0_1");
-                    this.HighLight(detailflag + "_1_0");
-                    this.HighLight(detailflag + "_1_1");
-                    this.HighLight(detailflag + "_0_2");
-                    this.HighLight(detailflag + "_1_2");
+                    this.HighLight(detailName + "_0_0");
+                    this.HighLight(detailName + "_0_1");
+                    this.HighLight(detailName + "_1_0");
+                    this.HighLight(detailName + "_1_1");
+                    this.HighLight(detailName + "_0_2");
+                    this.HighLight(detailName + "_1_2");
 
                     this.HighLight(baseName + "_2_0");
                     this.HighLight(baseName + "_3_0");
@@ -183,7 +183,7 @@ public abstract class Game : MonoBehaviour
                 // Any multiplier other than 1 on this board is split into three parts, suffixed _0
                 // to _2.
                 for (int i = 0; i < 3; i++) {
-                    this.HighLight(detailflag + "_" + i);
+                    this.HighLight(detailName + "_" + i);
                 }
             }
 			break;
@@ -202,10 +202,10 @@ public abstract class Game : MonoBehaviour
 	{
 		// A missing child is skipped without error, so the name lists above may include parts a
 		// given board does not have.
-		Transform subname = target.transform.FindChild(name);
-        if (subname == null) 
+		Transform part = target.transform.FindChild(name);
+        if (part == null) 
             return;
-		GameObject go = subname.gameObject;
+		GameObject go = part.gameObject;
 		lastHighOList.Add(go);
 		// Reading renderer.material gives this object its own material instance; that instance is
 		// what ClearHighlight puts back.

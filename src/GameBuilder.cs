@@ -66,16 +66,16 @@ public class GameBuilder{
     internal static GameBuilder Build(String p)
     {
         // Fewer than eight fields throws, and so does any non-numeric value in a numeric field.
-        String[] vv = p.Split(',');
-        int playmode = int.Parse(vv[0]);
-        int extraNumber = int.Parse(vv[1]);
-        int order = int.Parse(vv[2]);
-        int gametype = int.Parse(vv[3]);
-        String name1 = vv[4];
-        String name2 = vv[5];
-        int aiCount = int.Parse(vv[6]);
+        String[] fields = p.Split(',');
+        int playmode = int.Parse(fields[0]);
+        int extraNumber = int.Parse(fields[1]);
+        int order = int.Parse(fields[2]);
+        int gametype = int.Parse(fields[3]);
+        String name1 = fields[4];
+        String name2 = fields[5];
+        int aiCount = int.Parse(fields[6]);
         // bool.Parse accepts the "True"/"False" text that ToString writes.
-        bool isTournament = bool.Parse(vv[7]);
+        bool isTournament = bool.Parse(fields[7]);
 
         return new GameBuilder( gametype, aiCount).PlayMode(playmode).ExtraNumber(extraNumber).OrderNumber(order).PlayersName(name1, name2).Tournament(isTournament);
     }

@@ -237,8 +237,8 @@ public class GesturesManager : MonoBehaviour {
 
 	/// <summary>
 	/// Intersects the screen ray with the plane z = targetPos.z, then pulls the point back by
-	/// offset along the ray. If the camera is already at that z, func stays 0 and the point is only
-	/// offset from the camera.
+	/// offset along the ray. If the camera is already at that z, rayLength stays 0 and the point is
+	/// only offset from the camera.
 	/// </summary>
 	public Vector3 GetPosFromRay( Vector2 vector2, float offset=0)
 	{
@@ -247,14 +247,14 @@ public class GesturesManager : MonoBehaviour {
 		Ray ray = Camera.main.ScreenPointToRay(vector2);
 
 		Vector3 direction = ray.direction;
-		float func = targetPos.z - screenPos.z;
-		if (func != 0) {
-			func /= direction.z;
+		float rayLength = targetPos.z - screenPos.z;
+		if (rayLength != 0) {
+			rayLength /= direction.z;
 		}
 		Vector3 vector3 ;
 		vector3.z = targetPos.z- direction.z*offset;
-        vector3.x = func * direction.x + screenPos.x - direction.x * offset;
-        vector3.y = func * direction.y + screenPos.y - direction.y * offset;
+        vector3.x = rayLength * direction.x + screenPos.x - direction.x * offset;
+        vector3.y = rayLength * direction.y + screenPos.y - direction.y * offset;
 		return vector3;
 	}
 }

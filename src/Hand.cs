@@ -23,7 +23,7 @@ public class Hand : MonoBehaviour {
 	HandState state;
 	Vector3 initPos;
 
-	GameObject pp;
+	GameObject grandparent;
 	bool throwing = false;
 
 	void Awake()
@@ -32,10 +32,10 @@ public class Hand : MonoBehaviour {
 		dartManager = globalControl.GetComponent<DartsManager>();
 		state = HandState.Idle;
 		initPos = transform.position;
-		// pp may stay null when the hand has no grandparent; the highlight refresh in Reset is
+		// It may stay null when the hand has no grandparent; the highlight refresh in Reset is
 		// then skipped.
 		if (transform.parent != null && transform.parent.parent != null) {
-			pp = transform.parent.parent.gameObject;
+			grandparent = transform.parent.parent.gameObject;
 			}
 	}
 
@@ -67,9 +67,9 @@ public class Hand : MonoBehaviour {
         jalriNor.Excel.DartsShop ds = dt.GetConfig();
 		dart.transform.parent = box.transform;
 		dart.transform.localScale = new Vector3(160,160,160);
-		if (pp != null) {
-			if (pp.GetComponent<HighlightableObject>() != null) {
-				pp.GetComponent<HighlightableObject>().ReinitMaterials();
+		if (grandparent != null) {
+			if (grandparent.GetComponent<HighlightableObject>() != null) {
+				grandparent.GetComponent<HighlightableObject>().ReinitMaterials();
 			}
 		}
 

@@ -30,16 +30,16 @@ public class ShadowManager : MonoBehaviour {
 	
 		//show dart shadow on board;
 		for(int i=0;i<shadowList.Count;i++){
-			CharacterShadow goal=shadowList[i];
-			GameObject obj=goal.target;
+			CharacterShadow shadow=shadowList[i];
+			GameObject obj=shadow.target;
 			if(obj!=null){
 				
 				tmp=obj.transform.position;
 				tmp+=OffSet;
 				tmp.x+=offx[i];
 				tmp.y+=offy[i];
-				goal.gameObject.transform.position=tmp;
-				goal.gameObject.transform.LookAt(obj.transform);
+				shadow.gameObject.transform.position=tmp;
+				shadow.gameObject.transform.LookAt(obj.transform);
 			}
 		}
 	}

@@ -60,14 +60,14 @@ public class SimpleCoroutineDispatcher : MonoBehaviour
         }
         if (simpleCoroutine.Enumerator.Current is SimpleCoroutine)
         {
-            SimpleCoroutine current2 = (SimpleCoroutine)simpleCoroutine.Enumerator.Current;
-            current2.Prev = simpleCoroutine;
+            SimpleCoroutine child = (SimpleCoroutine)simpleCoroutine.Enumerator.Current;
+            child.Prev = simpleCoroutine;
             // A child started through StartSimpleCoroutine is already in the list. Removing it
             // first stops it running twice. The parent's index is then looked up after the removal
             // shifts entries.
-            simpleCoroutines.Remove(current2);
-            simpleCoroutines[simpleCoroutines.IndexOf(simpleCoroutine)] = current2;
-            handleSimpleCoroutine(current2);
+            simpleCoroutines.Remove(child);
+            simpleCoroutines[simpleCoroutines.IndexOf(simpleCoroutine)] = child;
+            handleSimpleCoroutine(child);
             return;
         }
         if (simpleCoroutine.Enumerator.Current is int && (int)simpleCoroutine.Enumerator.Current == 0)

@@ -256,9 +256,9 @@ public class StageGame : Game {
 		}else{
 			// The background is shown only when neither the board nor the obstacle has a path
 			// longer than 4 characters. It is always hidden on bonus stages.
-			bool has=info.BoardPath.Length>4 || info.ObstaclePath.Length>4;
+			bool hasPath=info.BoardPath.Length>4 || info.ObstaclePath.Length>4;
 
-			stageBg.SetActiveRecursively(!has);
+			stageBg.SetActiveRecursively(!hasPath);
 			}
 			
 	}

@@ -89,8 +89,8 @@ public class X01Board : Board
 			{
 				// With 20 sectors, each sector is 18 degrees wide. Sector 20 (index 0) gives 18 *
 				// -0.5 + 90 = 81. Sector 5 (index 19) gives 423, which wraps to 63.
-				float height = 360f / this.areaSum;
-	            float position = height * (index - 0.5f) + 90f;
+				float sectorAngle = 360f / this.areaSum;
+	            float position = sectorAngle * (index - 0.5f) + 90f;
 	            if (position > 360)
 	            {
 	                position -= 360;
@@ -107,7 +107,7 @@ public class X01Board : Board
 						x = 0.195f; y = 0.18f;
 						break;
 				}
-				return new Vector4(x, y, position, height);
+				return new Vector4(x, y, position, sectorAngle);
 			}
 			else
 			{

@@ -160,9 +160,9 @@ namespace jalriNor.Cs
                 if (propertyName.Contains("."))//star.rate
                 {
                     int index = propertyName.IndexOf(".");
-                    string nstring = propertyName.Substring(0, index);
+                    string first = propertyName.Substring(0, index);
                     string surplus = propertyName.Substring(index + 1, propertyName.Length - index - 1);
-                    PropertyInfo info = t.GetProperty(nstring);
+                    PropertyInfo info = t.GetProperty(first);
                     object o = info.GetValue(obj, null);
                     SetProperty(info.PropertyType.FullName, o, surplus, value);
                     // Writing back is needed for value-type properties, whose copy would otherwise
@@ -221,9 +221,9 @@ namespace jalriNor.Cs
             for (int i = 0; i < infos.Length; i++)
             {
                 FieldInfo info = infos[i];
-                object oinfo = info.GetValue(t);
+                object fieldValue = info.GetValue(t);
 
-                info.SetValue(newT, oinfo);
+                info.SetValue(newT, fieldValue);
             }
 
             return (T)newT;
